@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LabelProvider : MonoBehaviour {
+    public UILabel label;
+    public Animation anim;
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+using System;
+
+public class LocalPushManager : MonoBehaviour {
+
+	void Start () {
+		// Cleared first so repeated launches replace the pending reminder instead of stacking
+		// more.
+		LocalPushes.Instance.ClearAllPushes ();
+		ScheduleNotification ();
+	}
+
+	private void ScheduleNotification() {
+		var caption = Localization.Get("LocalPushCaption");
+		var text = Localization.Get("LocalPushText");
+		var time = DateTime.Now.ChangeTime (20, 32, 30).AddDays(3);
+		LocalPushes.Instance.SchedulePush (caption, text, time, true, "push");
+	}
+}

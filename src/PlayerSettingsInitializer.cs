@@ -1,0 +1,25 @@
+using UnityEngine;
+
+// This class loads player settings from file.
+public class PlayerSettingsInitializer : MonoBehaviour
+{
+
+	void Start ()
+	{			
+		// Missing keys fall back to control type 2, replay and HD off, and the close-up camera.
+		int control = PlayerPrefs.GetInt("control",2);
+		Constants.Default.controllType = (Constants.ControllType)control;
+		int rr = PlayerPrefs.GetInt("RECORDREPLAY",0);
+		// Any nonzero stored int counts as true.
+		bool replay = rr==0? false:true;
+		Constants.Default.RECORDREPLAY = replay;
+
+		int recordHD = PlayerPrefs.GetInt("HDAndroid",0);
+		bool HDAndroid = recordHD==0? false:true;
+		Constants.Default.HDAndroid = HDAndroid;
+		
+		int gcam = PlayerPrefs.GetInt("GameCameraSettings",(int)Constants.CameraType.CloseUp);
+		Constants.Default.GameCameraSettings = (Constants.CameraType)gcam;
+	}
+		
+}

@@ -1,0 +1,16 @@
+/// <summary>
+/// Состояние гонки
+/// </summary>
+public enum RaceState
+{
+    // Игра запущена
+    Playing,
+    // Закончена
+    Finished,
+    // Пауза
+    Paused,
+    // Перезапуск
+    Killed,
+    // Прерывание
+    Aborted,
+}

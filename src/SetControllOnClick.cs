@@ -1,0 +1,45 @@
+using UnityEngine;
+using Holoville.HOTween;
+using Holoville.HOTween.Plugins;
+
+public class SetControllOnClick : MonoBehaviour {
+
+    public Constants.ControllType type;
+    public UITexture me;
+    public UITexture[] others;
+    public bool needReinit;
+    public bool needTween = true;
+
+    void Start() {
+        if(type == Constants.Default.controllType) {
+            OnClick();
+        }
+    }
+
+    void OnClick() {
+        foreach(UITexture label in others) {
+            if(needTween) {
+                HOTween.To(label, 0.5f, new TweenParms().Prop("alpha", 0.5f));
+            }
+            else {
+                label.alpha = 0.5f;
+            }
+        }
+        if(needTween) {
+            HOTween.To(me, 0.5f, new TweenParms().Prop("alpha", 1));
+        }
+        else {
+            me.alpha = 1;
+        }
+
+        Constants.Default.controllType = type;
+        PlayerPrefs.SetInt("control", (int)type);
+        if(needReinit) {
+            foreach(UserControlUI control in UserControlUI.controls) {
+                control.Init();
+            }
+            KeysControll.instance.Init();
+        }
+
+    }
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class ShadowBob : MonoBehaviourExt {
+
+	public float offset = 0.1f;
+	public float yCoord;
+	private Vector3 earth;
+	public bool forward = true;
+	private Vector3 initialPos;
+	private Color color;
+	void Start () {
+		initialPos = transform.localPosition;
+		color = Color.black;
+	}
+
+	// Update is called once per frame
+	void Update () {
+		// Restoring the local position first makes temp this frame's real height, not last frame's
+		// flattened y.
+		transform.localPosition = initialPos;
+		earth = transform.position;
+		float temp = earth.y;
+		earth.y = yCoord + offset;
+		transform.position = earth;
+		if(forward){
+			transform.rotation = Quaternion.LookRotation(-Vector3.up, transform.parent.forward);
+		}
+		else{
+			transform.rotation = Quaternion.LookRotation(-Vector3.up, -transform.parent.forward);
+		}
+		if (temp>.1f){
+			// Fades with height: at 1.5 units alpha is 0.5.
+			color.a = 1.0f - temp/3.0f;
+		}
+		else{
+			color.a = 1.0f;
+		}
+		if(renderer!=null){
+			renderer.material.color = color;
+		}
+	}
+}

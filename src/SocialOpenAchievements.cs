@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SocialOpenAchievements : MonoBehaviour
+{
+	private void OnClick()
+	{
+		SocialPlayer.OpenAchievements();
+	}
+}

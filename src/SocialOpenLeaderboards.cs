@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SocialOpenLeaderboards : MonoBehaviour
+{
+	private void OnClick()
+	{
+		SocialPlayer.OpenLeaderboards();
+	}
+}
