@@ -1,13 +1,6 @@
 using UnityEngine;
 using System;
 
-public interface ILocalPush
-{
-	void SchedulePush(string caption, string text, DateTime time, bool vibrate = false, string soundName = null);
-	void SchedulePush(string caption, string text, int delaySeconds, bool vibrate = false, string soundName = null);
-	void ClearAllPushes();	
-}
-
 public static class LocalPushes
 {
 	static ILocalPush localPush;

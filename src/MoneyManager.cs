@@ -1,9 +1,6 @@
 using UnityEngine;
 using System;
-using Unibill;
-using Unibill.Impl;
 using UnityEngine.SocialPlatforms;
-using Facebook.Unity;
 using Facebook.MiniJSON;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Holoville.HOTween;

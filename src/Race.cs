@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using EasyMobile;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 public class Race

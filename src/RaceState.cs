@@ -13,4 +13,7 @@ public enum RaceState
     Killed,
     // Прерывание
     Aborted,
+    // Запуск
+    Starting,
+    Running = Playing,
 }

@@ -4,5 +4,6 @@
 public enum ReviveReason
 {
     Video  = 0,
-    Gold   = 1
+    Gold   = 1,
+    Ads    = Video
 }

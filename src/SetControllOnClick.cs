@@ -1,6 +1,5 @@
 using UnityEngine;
 using Holoville.HOTween;
-using Holoville.HOTween.Plugins;
 
 public class SetControllOnClick : MonoBehaviour {
 

@@ -16,14 +16,16 @@ namespace Constants
     public enum CameraType
     {
         FAR = 0,
-        NEAR = 1
+        NEAR = 1,
+        CloseUp = NEAR
     }
 
     public enum ControllType
     {
         GYRO = 0,
         KEYS = 1,
-        WHEEL = 2
+        WHEEL = 2,
+        ACCELEROMETR = GYRO
     }
 
     /// <summary>

@@ -1,0 +1,210 @@
+// The start: does the Unity player's part for the game's scripts — builds the scenes, runs the frames and
+// turns typed commands into clicks, taps, keys, tilt and the physics' events, printing the screen after each.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using ObreDor;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public static class Player
+{
+	const float Frame = 1f / 30f;
+
+	const string Help = @"commands:
+  click NAME [ARG]   an NGUI click on the object NAME (a name or the end of its path), or
+                     NAME.Method [ARG] for the method an NGUI button calls (e.g. click Scroll.MoveNext true)
+  tap NAME           a finger down, tap and up on NAME
+  key KEY [SECONDS]  hold a key (Escape, LeftArrow, RightArrow, Space, F, G) for a frame or SECONDS
+  tilt X             tilt the device sideways (-1..1)
+  drive SPEED        the car's speed along the road (the physics' part)
+  hit LAYER [hard]   the car hits something on LAYER (MobLayer, RoadBorder, PhysPropses); hard bounces it back
+  scrape [SECONDS]   the car scrapes along the road border
+  pass               a traffic car leaves the car's near-miss trigger
+  wait SECONDS       let the game run
+  show | help | quit";
+
+	static void Main()
+	{
+		Application.bundleIdentifier = CurrentBundle.id;
+		Application.version = CurrentBundle.version;
+		Application.logMessageReceived += (message, stack, type) => Console.WriteLine("  [" + type + "] " + message);
+		Scenes.Register();
+		Application.LoadLevel(Constants.Scenes.MENU);
+		Run(3);
+		Show();
+		string line;
+		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+		{
+			try
+			{
+				if (Execute(line)) Show();
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("  " + (e is TargetInvocationException ? e.InnerException : e).Message);
+			}
+		}
+	}
+
+	/// <summary>Runs one command; true when the screen changed.</summary>
+	public static bool Execute(string line)
+	{
+		string[] w = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0) return false;
+		string arg = w.Length > 1 ? w[1] : null;
+		switch (w[0])
+		{
+			case "help": Console.WriteLine(Help); return false;
+			case "show": return true;
+			case "click": Click(arg, w.Length > 2 ? w[2] : null); break;
+			case "tap": Tap(Find(arg)); break;
+			case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true), w.Length > 2 ? Number(w[2]) : 0f); break;
+			case "tilt": Input.acceleration = new Vector3(Number(arg), 0f, 0f); break;
+			case "drive": Car().rigidbody.velocity = Car().transform.forward * Number(arg); break;
+			case "hit": Hit(arg, w.Length > 2 && w[2] == "hard"); break;
+			case "scrape": Scrape(arg == null ? 1f : Number(arg)); break;
+			case "pass": Car().SendMessage("OnTriggerExit", Mob().collider, SendMessageOptions.DontRequireReceiver); break;
+			case "wait": Run((int)Math.Ceiling(Number(arg) / Frame)); return true;
+			default: Console.WriteLine("  unknown command; type help"); return false;
+		}
+		Run(2);
+		return true;
+	}
+
+	static float Number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
+
+	public static void Run(int frames)
+	{
+		for (int i = 0; i < frames; i++) Engine.Step(Frame);
+	}
+
+	static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
+	/// <summary>An object on screen by name or path end; the top window's objects come first.</summary>
+	public static GameObject Find(string name)
+	{
+		var found = Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>()
+			.Where(t => PathOf(t) == name || PathOf(t).EndsWith("/" + name)).ToList();
+		if (found.Count == 0) throw new ArgumentException("nothing named " + name + " is on screen");
+		Window top = Windows.GetLastWindow();
+		return (found.FirstOrDefault(t => top != null && t.root == top.transform) ?? found.FirstOrDefault(t => t.root.GetComponent<Window>() != null) ?? found[0]).gameObject;
+	}
+
+	static void Click(string name, string argument)
+	{
+		int dot = name.LastIndexOf('.');
+		if (dot < 0)
+		{
+			UICamera.Notify(Find(name), "OnClick", null);
+			return;
+		}
+		string methodName = name.Substring(dot + 1);
+		foreach (var component in Find(name.Substring(0, dot)).GetComponents<MonoBehaviour>())
+		{
+			MethodInfo method = component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (method == null) continue;
+			var parameters = method.GetParameters();
+			method.Invoke(component, parameters.Length == 0 ? null : new[] { Convert.ChangeType(argument, parameters[0].ParameterType, CultureInfo.InvariantCulture) });
+			return;
+		}
+		throw new ArgumentException("no " + methodName + " on " + name);
+	}
+
+	static void Tap(GameObject go)
+	{
+		foreach (var down in go.GetComponents<TBFingerDown>()) down.RaiseFingerDown();
+		foreach (var tap in go.GetComponents<TBTap>()) tap.RaiseTap();
+		foreach (var up in go.GetComponents<TBFingerUp>()) up.RaiseFingerUp();
+	}
+
+	static void Key(KeyCode key, float seconds)
+	{
+		Input.SetKey(key, true);
+		Run(Math.Max(1, (int)Math.Ceiling(seconds / Frame)));
+		Input.SetKey(key, false);
+	}
+
+	static PlayerControl Car()
+	{
+		if (PlayerControl.instance == null) throw new InvalidOperationException("no race car in this scene");
+		return PlayerControl.instance;
+	}
+
+	static MobCar Mob()
+	{
+		Vector3 at = Car().transform.position;
+		var mob = Object.FindObjectsOfType(typeof(MobCar)).Cast<MobCar>().OrderBy(m => (m.transform.position - at).sqrMagnitude).FirstOrDefault();
+		if (mob == null) throw new InvalidOperationException("no traffic car near");
+		return mob;
+	}
+
+	static Collision Contact(GameObject other, Transform from)
+	{
+		return new Collision
+		{
+			gameObject = other,
+			relativeVelocity = from.rigidbody != null ? from.rigidbody.velocity : Vector3.zero,
+			contacts = new[] { new ContactPoint { point = from.position + from.forward * 2f, normal = -from.forward, thisCollider = from.collider } }
+		};
+	}
+
+	static void Hit(string layerName, bool hard)
+	{
+		PlayerControl car = Car();
+		int layer = LayerMask.NameToLayer(layerName);
+		if (layer < 0) throw new ArgumentException("no layer " + layerName);
+		GameObject other = layer == LayerMask.NameToLayer("MobLayer") ? Mob().gameObject : new GameObject(layerName) { layer = layer };
+		if (hard) car.rigidbody.velocity = -car.rigidbody.velocity * 0.3f;
+		Collision collision = Contact(other, car.transform);
+		car.SendMessage("OnCollisionEnter", collision, SendMessageOptions.DontRequireReceiver);
+		other.SendMessage("OnCollisionEnter", Contact(car.gameObject, other.transform), SendMessageOptions.DontRequireReceiver);
+		Run(1);
+		car.SendMessage("OnCollisionExit", collision, SendMessageOptions.DontRequireReceiver);
+		if (other.GetComponent<MobCar>() == null) Object.Destroy(other);
+	}
+
+	static void Scrape(float seconds)
+	{
+		PlayerControl car = Car();
+		var border = new GameObject("RoadBorder") { layer = LayerMask.NameToLayer("RoadBorder") };
+		Collision collision = Contact(border, car.transform);
+		car.SendMessage("OnCollisionEnter", collision, SendMessageOptions.DontRequireReceiver);
+		for (int i = 0; i < Math.Max(1, (int)Math.Ceiling(seconds / Frame)); i++)
+		{
+			car.SendMessage("OnCollisionStay", collision, SendMessageOptions.DontRequireReceiver);
+			Run(1);
+		}
+		car.SendMessage("OnCollisionExit", collision, SendMessageOptions.DontRequireReceiver);
+		Object.Destroy(border);
+	}
+
+	static void Show()
+	{
+		Console.Write(Screen());
+	}
+
+	/// <summary>The scene, visible labels and sliders, buttons, open windows, gold and the race.</summary>
+	public static string Screen()
+	{
+		var screen = new System.Text.StringBuilder();
+		screen.AppendLine("== " + Application.loadedLevelName + (Time.timeScale == 0f ? " (paused)" : ""));
+		foreach (UILabel label in Object.FindObjectsOfType(typeof(UILabel)))
+			if (!string.IsNullOrEmpty(label.text)) screen.AppendLine("  " + PathOf(label.transform) + ": " + label.text);
+		foreach (UISlider slider in Object.FindObjectsOfType(typeof(UISlider)))
+			screen.AppendLine("  " + PathOf(slider.transform) + ": " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
+		var buttons = Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>()
+			.Where(b => b.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+			.Select(b => b.name).Distinct();
+		screen.AppendLine("  buttons: " + string.Join(", ", buttons));
+		var windows = Enumerable.Range(0, Windows.GetCountCreated()).Select(i => Windows.GetWindow(i).GetWindowType().ToString());
+		screen.AppendLine("  windows: " + (Windows.GetCountCreated() == 0 ? "none" : string.Join(" > ", windows)));
+		screen.AppendLine("  gold: " + DataModel.PlayerInfo.Gold);
+		Race race = DataModel.RaceManager.CurrentRace;
+		if (race != null)
+			screen.AppendLine(string.Format(CultureInfo.InvariantCulture, "  race: {0}, distance {1:0.0}, points {2:0}, fuel {3:0.0}/{4:0}, health {5:0.0}/{6:0}, gold {7}",
+				race.Status, (float)race.Distance, (float)race.PointsWithBonus, race.Fuel, race.StartingFuel, race.Health, race.StartingHealth, (int)race.Gold));
+		return screen.ToString();
+	}
+}

@@ -1,0 +1,8 @@
+namespace ME
+{
+	public enum Ease
+	{
+		Linear,
+		OutExpo,
+	}
+}

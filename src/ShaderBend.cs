@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// Bends the road: hands the bend and its distance to the road shaders as globals.
+/// </summary>
+public class ShaderBend : MonoBehaviour
+{
+	public float x;
+	public float y;
+	public float offset;
+
+	public void SetX(float value)
+	{
+		x = value;
+		Shader.SetGlobalFloat("_BendX", x);
+	}
+
+	public void SetY(float value)
+	{
+		y = value;
+		Shader.SetGlobalFloat("_BendY", y);
+	}
+
+	public void SetOffset(float value)
+	{
+		offset = value;
+		Shader.SetGlobalFloat("_BendOffset", offset);
+	}
+
+	public float IncX(float delta)
+	{
+		SetX(x + delta);
+		return x;
+	}
+}

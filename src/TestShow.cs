@@ -1,0 +1,7 @@
+public class TestShow : Showable
+{
+	public bool isShowing
+	{
+		get { return this.showed; }
+	}
+}

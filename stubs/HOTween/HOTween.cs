@@ -1,0 +1,141 @@
+// Stand-in for HOTween: tweens named float and Color fields/properties by reflection, advanced each frame by scaled time.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+namespace Holoville.HOTween
+{
+	public enum EaseType { Linear, EaseInQuad, EaseOutQuad, EaseInOutQuad }
+
+	public class TweenParms
+	{
+		internal readonly List<KeyValuePair<string, object>> props = new List<KeyValuePair<string, object>>();
+		internal EaseType ease = EaseType.Linear;
+		internal Action onUpdate, onComplete;
+
+		/// <summary>Tweens the member with this name to endValue (a number or a Color).</summary>
+		public TweenParms Prop(string name, object endValue)
+		{
+			props.Add(new KeyValuePair<string, object>(name, endValue));
+			return this;
+		}
+
+		public TweenParms Ease(EaseType easeType) { ease = easeType; return this; }
+		public TweenParms OnUpdate(Action callback) { onUpdate = callback; return this; }
+		public TweenParms OnComplete(Action callback) { onComplete = callback; return this; }
+	}
+
+	public class Tweener
+	{
+		class Member
+		{
+			public FieldInfo fieldInfo;
+			public PropertyInfo propertyInfo;
+			public object from, to;
+
+			public Type Type { get { return fieldInfo != null ? fieldInfo.FieldType : propertyInfo.PropertyType; } }
+			public object Get(object target) { return fieldInfo != null ? fieldInfo.GetValue(target) : propertyInfo.GetValue(target); }
+			public void Set(object target, object v) { if (fieldInfo != null) fieldInfo.SetValue(target, v); else propertyInfo.SetValue(target, v); }
+		}
+
+		readonly object target;
+		readonly float duration;
+		readonly TweenParms parms;
+		readonly List<Member> members = new List<Member>();
+		float elapsed;
+
+		public bool isKilled { get; private set; }
+
+		internal Tweener(object target, float duration, TweenParms parms)
+		{
+			this.target = target;
+			this.duration = duration;
+			this.parms = parms;
+			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			foreach (var p in parms.props)
+			{
+				var m = new Member { fieldInfo = target.GetType().GetField(p.Key, flags) };
+				if (m.fieldInfo == null) m.propertyInfo = target.GetType().GetProperty(p.Key, flags);
+				if (m.fieldInfo == null && m.propertyInfo == null)
+					throw new ArgumentException("HOTween: no field or property '" + p.Key + "' on " + target.GetType().Name);
+				m.from = m.Get(target);
+				m.to = m.Type == typeof(Color) ? p.Value : Convert.ToSingle(p.Value);
+				members.Add(m);
+			}
+		}
+
+		/// <summary>Stops the tween where it is; OnComplete is not called.</summary>
+		public void Kill()
+		{
+			isKilled = true;
+		}
+
+		/// <summary>Advances by dt; returns false once the tween is over.</summary>
+		internal bool Advance(float dt)
+		{
+			if (isKilled) return false;
+			var unityTarget = target as UnityEngine.Object;
+			if (!ReferenceEquals(unityTarget, null) && unityTarget == null) { isKilled = true; return false; }
+			elapsed += dt;
+			float t = duration <= 0f ? 1f : Math.Min(1f, elapsed / duration);
+			float e = Eased(t);
+			foreach (var m in members)
+			{
+				if (m.to is Color)
+				{
+					Color a = (Color)m.from, b = (Color)m.to;
+					m.Set(target, new Color(a.r + (b.r - a.r) * e, a.g + (b.g - a.g) * e, a.b + (b.b - a.b) * e, a.a + (b.a - a.a) * e));
+				}
+				else
+				{
+					float a = (float)m.from, b = (float)m.to;
+					m.Set(target, a + (b - a) * e);
+				}
+			}
+			if (parms.onUpdate != null) parms.onUpdate();
+			if (isKilled) return false;
+			if (t < 1f) return true;
+			isKilled = true;
+			if (parms.onComplete != null) parms.onComplete();
+			return false;
+		}
+
+		float Eased(float t)
+		{
+			switch (parms.ease)
+			{
+				case EaseType.EaseInQuad: return t * t;
+				case EaseType.EaseOutQuad: return t * (2f - t);
+				case EaseType.EaseInOutQuad: return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
+				default: return t;
+			}
+		}
+	}
+
+	public static class HOTween
+	{
+		static readonly List<Tweener> tweens = new List<Tweener>();
+
+		static HOTween()
+		{
+			Engine.Frame += Update;
+			Engine.Resetting += tweens.Clear;
+		}
+
+		/// <summary>Starts tweening target's members named in parms to their end values over duration seconds.</summary>
+		public static Tweener To(object target, float duration, TweenParms parms)
+		{
+			var tweener = new Tweener(target, duration, parms);
+			tweens.Add(tweener);
+			return tweener;
+		}
+
+		static void Update()
+		{
+			float dt = Time.deltaTime;
+			foreach (var tw in tweens.ToArray())
+				if (!tw.Advance(dt)) tweens.Remove(tw);
+		}
+	}
+}

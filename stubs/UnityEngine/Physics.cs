@@ -1,0 +1,51 @@
+// Stand-in for UnityEngine's physics components: plain holders; a Rigidbody only moves by its own velocities.
+namespace UnityEngine
+{
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity, angularVelocity;
+		public float mass = 1f;
+		public bool isKinematic;
+
+		/// <summary>A force over one fixed step changes the velocity by force / mass * fixedDeltaTime.</summary>
+		public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
+		/// <summary>Unit inertia per unit mass is assumed.</summary>
+		public void AddTorque(Vector3 torque) { angularVelocity += torque / mass * Time.fixedDeltaTime; }
+
+		/// <summary>Called by the loop each frame: moves by velocity and turns by angularVelocity (radians/s, world axes).</summary>
+		internal void Simulate(float dt)
+		{
+			if (isKinematic) return;
+			transform.position += velocity * dt;
+			float angle = angularVelocity.magnitude * dt * Mathf.Rad2Deg;
+			if (angle > 0f) transform.rotation = Quaternion.AngleAxis(angle, angularVelocity) * transform.rotation;
+		}
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+	}
+
+	public class HingeJoint : Component
+	{
+		public float breakForce = Mathf.Infinity;
+	}
+
+	public struct ContactPoint
+	{
+		public Vector3 point, normal;
+		public Collider thisCollider, otherCollider;
+	}
+
+	/// <summary>Plain data a host fills and hands to OnCollision* messages.</summary>
+	public class Collision
+	{
+		public GameObject gameObject;
+		public Collider collider;
+		public Vector3 relativeVelocity;
+		public ContactPoint[] contacts = new ContactPoint[0];
+		public Transform transform { get { return gameObject != null ? gameObject.transform : null; } }
+	}
+}
