@@ -129,6 +129,7 @@ public class Inventory : SaveableMonobehaviour {
 	{
     var currentCarView = GarageCarController.Instance.currentCar;
     var currentCar = currentCarView.CarBuyableItem;
+    currentCar.ResetStats();
     CurrentCar = currentCar;
     for (int i = 0; i < boughtCars.Count; i++)
     {
@@ -138,7 +139,6 @@ public class Inventory : SaveableMonobehaviour {
         break;
       }
     }
-    CurrentCar.ResetStats();
   }
 	
 	/// <summary>
