@@ -63,6 +63,7 @@ public class FullscreenAdsWrapper
 	{
 		interstitial.Destroy();
 		interstitial = null;
+		cached = false;
 	}
 	
 	InterstitialAd interstitial;

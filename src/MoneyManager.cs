@@ -75,6 +75,9 @@ public class MoneyManager : MonoBehaviour {
         if(isOk) {
             AddSum();
         }
+        else {
+            Unibiller.DebitBalance("gold", Unibiller.GetCurrencyBalance("gold"));
+        }
     }
 
     private void AddSum() {

@@ -15,7 +15,7 @@ public static class Player
 	const string Help = @"commands:
   click NAME [ARG]   an NGUI click on the object NAME (a name or the end of its path), or
                      NAME.Method [ARG] for the method an NGUI button calls (e.g. click Scroll.MoveNext true)
-  tap NAME           a finger down, tap and up on NAME
+  tap NAME [SECONDS] a finger down, tap and up on NAME, the finger held for SECONDS
   key KEY [SECONDS]  hold a key (Escape, LeftArrow, RightArrow, Space, F, G) for a frame or SECONDS
   tilt X             tilt the device sideways (-1..1)
   drive SPEED        the car's speed along the road (the physics' part)
@@ -59,7 +59,7 @@ public static class Player
 			case "help": Console.WriteLine(Help); return false;
 			case "show": return true;
 			case "click": Click(arg, w.Length > 2 ? w[2] : null); break;
-			case "tap": Tap(Find(arg)); break;
+			case "tap": Tap(Find(arg), w.Length > 2 ? Number(w[2]) : 0f); break;
 			case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true), w.Length > 2 ? Number(w[2]) : 0f); break;
 			case "tilt": Input.acceleration = new Vector3(Number(arg), 0f, 0f); break;
 			case "drive": Car().rigidbody.velocity = Car().transform.forward * Number(arg); break;
@@ -82,11 +82,12 @@ public static class Player
 
 	static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
 
-	/// <summary>An object on screen by name or path end; the top window's objects come first.</summary>
+	/// <summary>An object on screen by name or path end; the top window's objects come first, a window whose UICamera is off gets nothing.</summary>
 	public static GameObject Find(string name)
 	{
 		var found = Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>()
-			.Where(t => PathOf(t) == name || PathOf(t).EndsWith("/" + name)).ToList();
+			.Where(t => PathOf(t) == name || PathOf(t).EndsWith("/" + name))
+			.Where(t => t.root.GetComponent<Window>() == null || t.root.GetComponent<Window>().uiCamera == null || t.root.GetComponent<Window>().uiCamera.enabled).ToList();
 		if (found.Count == 0) throw new ArgumentException("nothing named " + name + " is on screen");
 		Window top = Windows.GetLastWindow();
 		return (found.FirstOrDefault(t => top != null && t.root == top.transform) ?? found.FirstOrDefault(t => t.root.GetComponent<Window>() != null) ?? found[0]).gameObject;
@@ -112,9 +113,10 @@ public static class Player
 		throw new ArgumentException("no " + methodName + " on " + name);
 	}
 
-	static void Tap(GameObject go)
+	static void Tap(GameObject go, float seconds)
 	{
 		foreach (var down in go.GetComponents<TBFingerDown>()) down.RaiseFingerDown();
+		if (seconds > 0f) Run((int)Math.Ceiling(seconds / Frame));
 		foreach (var tap in go.GetComponents<TBTap>()) tap.RaiseTap();
 		foreach (var up in go.GetComponents<TBFingerUp>()) up.RaiseFingerUp();
 	}

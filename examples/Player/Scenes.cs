@@ -226,7 +226,7 @@ public static class Scenes
 		var camera = MainCamera();
 		var ui = Obj("Garage");
 		Money(ui);
-		var cars = Obj("Cars");
+		var cars = Obj("CarsRoot");
 		var podium = Obj("Podium");
 		var orbit = camera.gameObject.AddComponent<cameraOrbitGarage>();
 		orbit.target = cars.transform;
@@ -298,7 +298,7 @@ public static class Scenes
 		var top = Obj("TopPanel", ui).AddComponent<Showable>();
 		var switcher = Obj("CameraSwitch").AddComponent<GUI_CameraStateSwitcher>();
 		switcher.GuiElements = new[] { top, show };
-		Button<CamStateButton>("Zoom", top.gameObject, b => b.switcher = switcher);
+		Button<CamStateButton>("Zoom", ui, b => b.switcher = switcher);
 		var info = Obj("Info", ui, false);
 		Button<changeCarFakeButton>("CarInfo", top.gameObject, b =>
 		{
