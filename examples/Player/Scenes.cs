@@ -162,13 +162,13 @@ public static class Scenes
 		var music = settings.AddComponent<MusicOptions>();
 		music.musicSlider = Add<UISlider>("Music", settings);
 		music.soundSlider = Add<UISlider>("Sound", settings);
-		var controls = new[] { Constants.ControllType.GYRO, Constants.ControllType.KEYS, Constants.ControllType.WHEEL }
-			.Select(type => Add<SetControllOnClick>("Control" + type, settings)).ToArray();
-		foreach (var control in controls)
+		var controls = new[] { Constants.ControllType.GYRO, Constants.ControllType.KEYS, Constants.ControllType.WHEEL }.Select(type =>
 		{
-			control.type = (Constants.ControllType)Enum.Parse(typeof(Constants.ControllType), control.name.Substring(7));
-			control.me = control.gameObject.AddComponent<UITexture>();
-		}
+			var button = Add<SetControllOnClick>("Control" + type, settings);
+			button.type = type;
+			button.me = button.gameObject.AddComponent<UITexture>();
+			return button;
+		}).ToArray();
 		foreach (var control in controls) control.others = controls.Where(c => c != control).Select(c => c.me).ToArray();
 		var cameras = new[] { Constants.CameraType.NEAR, Constants.CameraType.FAR }.Select(type =>
 		{
