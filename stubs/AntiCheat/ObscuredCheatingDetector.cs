@@ -18,7 +18,7 @@ namespace CodeStage.AntiCheat.Detectors
 			onDetected = callback;
 		}
 
-		public static void StopDetection()
+		static void StopDetection()
 		{
 			onDetected = null;
 		}

@@ -16,12 +16,8 @@ namespace UnityEngine.Advertisements
 		public static bool ready = true;
 		/// <summary>How many videos were shown to the end.</summary>
 		public static int shownCount;
-		static Advertisement() { Engine.Resetting += () => { ready = true; shownCount = 0; isInitialized = false; }; }
+		static Advertisement() { Engine.Resetting += () => { ready = true; shownCount = 0; }; }
 
-		public static bool isSupported { get { return true; } }
-		public static bool isInitialized { get; private set; }
-		public static void Initialize(string appId, bool testMode = false) { isInitialized = true; }
-		public static bool isReady(string zoneId = null) { return ready; }
 		public static bool IsReady(string placementId = null) { return ready; }
 
 		/// <summary>Finished when ready, else Failed; the callback runs at once.</summary>

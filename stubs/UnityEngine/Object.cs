@@ -25,7 +25,6 @@ namespace UnityEngine
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 		public HideFlags hideFlags { get; set; }
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override bool Equals(object other) { return ReferenceEquals(this, other); }
 		public override int GetHashCode() { return id; }
@@ -109,7 +108,6 @@ namespace UnityEngine
 			var args = method.GetParameters().Select(p => p.HasDefaultValue ? p.DefaultValue : (p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null)).ToArray();
 			return StartCoroutine((IEnumerator)method.Invoke(this, args));
 		}
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 	}
 
 	public sealed class GameObject : Object

@@ -4,18 +4,13 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
-		public float mass = 1f;
-		public bool isKinematic;
 
-		/// <summary>A force over one fixed step changes the velocity by force / mass * fixedDeltaTime.</summary>
-		public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
-		/// <summary>Unit inertia per unit mass is assumed.</summary>
-		public void AddTorque(Vector3 torque) { angularVelocity += torque / mass * Time.fixedDeltaTime; }
+		/// <summary>A body of unit mass and inertia, pushed for one fixed step.</summary>
+		public void AddTorque(Vector3 torque) { angularVelocity += torque * Time.fixedDeltaTime; }
 
 		/// <summary>Called by the loop each frame: moves by velocity and turns by angularVelocity (radians/s, world axes).</summary>
 		internal void Simulate(float dt)
 		{
-			if (isKinematic) return;
 			transform.position += velocity * dt;
 			float angle = angularVelocity.magnitude * dt * Mathf.Rad2Deg;
 			if (angle > 0f) transform.rotation = Quaternion.AngleAxis(angle, angularVelocity) * transform.rotation;
@@ -25,7 +20,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 	}
 
 	public class HingeJoint : Component

@@ -13,7 +13,6 @@ public class CarControl : MonoBehaviour
 {
 	/// <summary>-1 (left) .. 1 (right).</summary>
 	public float steerInput;
-	public float throttleInput;
 	public float brakeInput;
 	public float handbrakeInput;
 	/// <summary>The brake input of a full press.</summary>
