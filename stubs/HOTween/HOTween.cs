@@ -6,12 +6,11 @@ using UnityEngine;
 
 namespace Holoville.HOTween
 {
-	public enum EaseType { Linear, EaseInQuad, EaseOutQuad, EaseInOutQuad }
+	public enum EaseType { Linear }
 
 	public class TweenParms
 	{
 		internal readonly List<KeyValuePair<string, object>> props = new List<KeyValuePair<string, object>>();
-		internal EaseType ease = EaseType.Linear;
 		internal Action onUpdate, onComplete;
 
 		/// <summary>Tweens the member with this name to endValue (a number or a Color).</summary>
@@ -21,7 +20,8 @@ namespace Holoville.HOTween
 			return this;
 		}
 
-		public TweenParms Ease(EaseType easeType) { ease = easeType; return this; }
+		/// <summary>Linear is the only ease the game uses.</summary>
+		public TweenParms Ease(EaseType easeType) { return this; }
 		public TweenParms OnUpdate(Action callback) { onUpdate = callback; return this; }
 		public TweenParms OnComplete(Action callback) { onComplete = callback; return this; }
 	}
@@ -45,7 +45,7 @@ namespace Holoville.HOTween
 		readonly List<Member> members = new List<Member>();
 		float elapsed;
 
-		public bool isKilled { get; private set; }
+		bool isKilled;
 
 		internal Tweener(object target, float duration, TweenParms parms)
 		{
@@ -79,18 +79,17 @@ namespace Holoville.HOTween
 			if (!ReferenceEquals(unityTarget, null) && unityTarget == null) { isKilled = true; return false; }
 			elapsed += dt;
 			float t = duration <= 0f ? 1f : Math.Min(1f, elapsed / duration);
-			float e = Eased(t);
 			foreach (var m in members)
 			{
 				if (m.to is Color)
 				{
 					Color a = (Color)m.from, b = (Color)m.to;
-					m.Set(target, new Color(a.r + (b.r - a.r) * e, a.g + (b.g - a.g) * e, a.b + (b.b - a.b) * e, a.a + (b.a - a.a) * e));
+					m.Set(target, new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t));
 				}
 				else
 				{
 					float a = (float)m.from, b = (float)m.to;
-					m.Set(target, a + (b - a) * e);
+					m.Set(target, a + (b - a) * t);
 				}
 			}
 			if (parms.onUpdate != null) parms.onUpdate();
@@ -99,17 +98,6 @@ namespace Holoville.HOTween
 			isKilled = true;
 			if (parms.onComplete != null) parms.onComplete();
 			return false;
-		}
-
-		float Eased(float t)
-		{
-			switch (parms.ease)
-			{
-				case EaseType.EaseInQuad: return t * t;
-				case EaseType.EaseOutQuad: return t * (2f - t);
-				case EaseType.EaseInOutQuad: return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
-				default: return t;
-			}
 		}
 	}
 
