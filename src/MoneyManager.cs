@@ -75,9 +75,6 @@ public class MoneyManager : MonoBehaviour {
         if(isOk) {
             AddSum();
         }
-        else {
-            Unibiller.DebitBalance("gold", Unibiller.GetCurrencyBalance("gold"));
-        }
     }
 
     private void AddSum() {

@@ -104,7 +104,7 @@ public static class Player
 		string methodName = name.Substring(dot + 1);
 		foreach (var component in Find(name.Substring(0, dot)).GetComponents<MonoBehaviour>())
 		{
-			MethodInfo method = component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			MethodInfo method = component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public);
 			if (method == null) continue;
 			var parameters = method.GetParameters();
 			method.Invoke(component, parameters.Length == 0 ? null : new[] { Convert.ChangeType(argument, parameters[0].ParameterType, CultureInfo.InvariantCulture) });

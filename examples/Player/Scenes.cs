@@ -10,9 +10,6 @@ using Object = UnityEngine.Object;
 
 public static class Scenes
 {
-	/// <summary>The store key of the receipt check: a public key whose private half is not kept anywhere.</summary>
-	const string StoreKey = "MIIBIjANBgkqhkiG9w0BAQEFAAOCAQ8AMIIBCgKCAQEAu2SdRFNzTzvWcVDGZprs7I/oEZBrzPaLi0HzoXBZtzfwtzb68oIeL9dwdUHglzuB5h7o9zOEWx5jW6uTUQvQlVwfKG1vHMOCd7s8sR8SkfgScgAyFi3wZe6KRtZxhrhMe5AUqqK+EyeRS4jv+4VMtn7tybRvkTbpL/XE+HShAeG4G/bYMjapJXKTAVbpE+Bp2jHWbKlBVwOsg+4MFDpYMrshP88w4kr+2LFOXxkbdCMs0JUU0nk0mLdNxyWJKwzS7J+BVWQwXnvunz/TR6lXSMN7ZvRkQFnx0/dQHmB4GV8EiWYuRCArQ8X5CnnPbf/JGHkE8C8QXR1nFaoB6vQ/HwIDAQAB";
-
 	public static void Register()
 	{
 		Engine.RegisterScene(Constants.Scenes.MENU, StartMenu);
@@ -83,7 +80,6 @@ public static class Scenes
 			{
 				bundleID = CurrentBundle.id,
 				name = "Program",
-				unibillKey = StoreKey,
 				platformConfigs = new List<PlatformConfiguration> { new PlatformConfiguration { platform = RuntimePlatform.Android } }
 			}
 		};

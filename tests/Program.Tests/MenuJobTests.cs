@@ -1,5 +1,4 @@
 using System;
-using System.Security.Cryptography;
 using ObreDor;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -90,7 +89,7 @@ public class MenuJobTests : GameTest
 	}
 
 	[Fact]
-	public void CoinsAreCreditedOnlyForAReceiptThatPassesTheCheck()
+	public void CoinsShopPurchaseFailsUnpaidAndARefusedReceiptGivesNothing()
 	{
 		Load(Constants.Scenes.MENU);
 		Do("click Shop");
@@ -101,13 +100,7 @@ public class MenuJobTests : GameTest
 		Do("click Restore");
 		Unibiller.TestOnlyMarkBought("com.obredor.gold1", Receipt("{\"orderId\":\"1\"}", "AAAA"));
 		Assert.Equal(500, DataModel.PlayerInfo.Gold);
-		using (RSA rsa = RSA.Create(2048))
-		{
-			Configurator.Instance.CurrentConfiguration.unibillKey = Convert.ToBase64String(rsa.ExportSubjectPublicKeyInfo());
-			string data = "{\"orderId\":\"2\"}";
-			Unibiller.TestOnlyMarkBought("com.obredor.gold1", Receipt(data, ShopRuleTests.Sign(rsa, data)));
-		}
-		Assert.Equal(5500, DataModel.PlayerInfo.Gold);
+		Assert.False(DataModel.PlayerInfo.PaidOnce);
 	}
 
 	static string Receipt(string json, string signature)

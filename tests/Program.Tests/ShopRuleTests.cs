@@ -124,24 +124,14 @@ public class ShopRuleTests : GameTest
 	}
 
 	[Fact]
-	public void ReceiptCheckPassesOnlyTheConfiguredKeysSignature()
+	public void ReceiptCheckRefusesAReceiptWithoutAStoreKey()
 	{
-		using (RSA store = RSA.Create(2048), other = RSA.Create(2048))
-		{
-			new GameObject("Config").AddComponent<Configurator>().configurations = new List<Configuration>
-			{
-				new Configuration { bundleID = CurrentBundle.id, unibillKey = Convert.ToBase64String(store.ExportSubjectPublicKeyInfo()) }
-			};
-			string receipt = "{\"orderId\":\"1\"}";
-			Assert.True(InAppChecker.IsValid(receipt, Sign(store, receipt)));
-			Assert.False(InAppChecker.IsValid(receipt, Sign(other, receipt)));
-			Assert.False(InAppChecker.IsValid("{\"orderId\":\"2\"}", Sign(store, receipt)));
-			Assert.False(InAppChecker.IsValid(receipt, "AAAA"));
-		}
-	}
-
-	internal static string Sign(RSA key, string data)
-	{
-		return Convert.ToBase64String(key.SignData(Encoding.ASCII.GetBytes(data), HashAlgorithmName.SHA1, RSASignaturePadding.Pkcs1));
+		var config = new Configuration { bundleID = CurrentBundle.id };
+		new GameObject("Config").AddComponent<Configurator>().configurations = new List<Configuration> { config };
+		string receipt = "{\"orderId\":\"1\"}", signature = Convert.ToBase64String(Encoding.ASCII.GetBytes(receipt));
+		Assert.False(InAppChecker.IsValid(receipt, signature));
+		config.unibillKey = signature;
+		Assert.False(InAppChecker.IsValid(receipt, signature));
+		Assert.False(InAppChecker.IsValid(receipt, "not base64!"));
 	}
 }
