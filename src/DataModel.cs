@@ -77,6 +77,15 @@ public static class DataModel
 			inventory.ResetInventory();
 			inventory.SaveLocal();
 		}
+		else
+		{
+			// The current car is saved apart from its boughtCars entry: loaded, they are one object again.
+			int index = inventory.boughtCars.FindIndex(car => car.id == inventory.CurrentCar.id);
+			if (index >= 0)
+			{
+				inventory.boughtCars[index] = inventory.CurrentCar;
+			}
+		}
 		personalizationManager = new PersonalizationManager(playerInfo);
 	}
 }

@@ -111,6 +111,11 @@ public class KeysControll : MonoBehaviour
             // Holding space applies full brake every frame.
             PlayerControl.SendInputBrakes(PlayerControl.instance.control.brakeMax);
         }
+
+        if (Input.GetKeyUp(KeyCode.Space))
+        {
+            PlayerControl.SendInputBrakes(0.0f);
+        }
     }
 
 }

@@ -27,9 +27,12 @@ public class ShaderBend : MonoBehaviour
 		Shader.SetGlobalFloat("_BendOffset", offset);
 	}
 
+	/// <summary>
+	/// Changes the size of the bend: a negative delta brings a bend to either side toward straight.
+	/// </summary>
 	public float IncX(float delta)
 	{
-		SetX(x + delta);
+		SetX(x < 0f ? x - delta : x + delta);
 		return x;
 	}
 }

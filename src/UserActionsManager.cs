@@ -88,6 +88,7 @@ public class UserActionsManager : SaveableClass
 			}
 			if (!checkers[action.checkerType].UpdateProgress(action, count))
 			{
+				MarkAsChanged();
 				continue;
 			}
 			action.status = UserActionStatus.Done;

@@ -87,10 +87,18 @@ public static class Player
 	{
 		var found = Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>()
 			.Where(t => PathOf(t) == name || PathOf(t).EndsWith("/" + name))
-			.Where(t => t.root.GetComponent<Window>() == null || t.root.GetComponent<Window>().uiCamera == null || t.root.GetComponent<Window>().uiCamera.enabled).ToList();
+			.Where(t => t.root.GetComponent<Window>() == null || t.root.GetComponent<Window>().uiCamera == null || t.root.GetComponent<Window>().uiCamera.enabled)
+			.Where(t => !Covered(t)).ToList();
 		if (found.Count == 0) throw new ArgumentException("nothing named " + name + " is on screen");
 		Window top = Windows.GetLastWindow();
 		return (found.FirstOrDefault(t => top != null && t.root == top.transform) ?? found.FirstOrDefault(t => t.root.GetComponent<Window>() != null) ?? found[0]).gameObject;
+	}
+
+	/// <summary>A shown panel with a collider stands in front of the UI it belongs to: what lies behind it (a larger z) gets no click, as NGUI's raycast.</summary>
+	static bool Covered(Transform t)
+	{
+		return Object.FindObjectsOfType(typeof(UIPanel)).Cast<UIPanel>()
+			.Any(panel => panel.collider != null && panel.transform.root == t.root && t.position.z > panel.transform.position.z);
 	}
 
 	static void Click(string name, string argument)
@@ -197,7 +205,7 @@ public static class Player
 		foreach (UISlider slider in Object.FindObjectsOfType(typeof(UISlider)))
 			screen.AppendLine("  " + PathOf(slider.transform) + ": " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
 		var buttons = Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>()
-			.Where(b => b.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+			.Where(b => b.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null && !Covered(b.transform))
 			.Select(b => b.name).Distinct();
 		screen.AppendLine("  buttons: " + string.Join(", ", buttons));
 		var windows = Enumerable.Range(0, Windows.GetCountCreated()).Select(i => Windows.GetWindow(i).GetWindowType().ToString());

@@ -251,6 +251,8 @@ public static class Scenes
 		});
 
 		var panel = Obj("BuyPanel", ui, false);
+		panel.AddComponent<UIPanel>();
+		panel.AddComponent<Collider>();
 		var show = panel.AddComponent<TestShow>();
 		var buy = Obj("Buy", ui).AddComponent<BuyButton>();
 		buy.scrollView = loader;
@@ -272,6 +274,8 @@ public static class Scenes
 				b.itemType = type;
 				b.showBuyable = show;
 			});
+			// The categories lie behind the buy panel: while it is shown, Back is the way out of it.
+			button.transform.localPosition = new Vector3(0f, 0f, 1f);
 			var update = button.AddComponent<CheckCarShopUpdates>();
 			update.itemType = type;
 			update.icon = Obj("New", button);

@@ -28,7 +28,7 @@ namespace UnityEngine
 		public static int loadedLevel { get; internal set; } = -1;
 		public static string persistentDataPath
 		{
-			get { return dataPath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Program"); }
+			get { return dataPath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "Program"); }
 			set { dataPath = value; PlayerPrefs.Reset(); }
 		}
 

@@ -17,13 +17,19 @@ public class GarageJobTests : GameTest
 		Do("wait 1");
 		Assert.Equal("300", Text("BuyPanel/Price"));
 		Assert.True(Car.bodyMaterial.GetColor("_Color") == new Color(0.8f, 0.1f, 0.1f));
+		Do("click Back");
 		Do("click Disks");
 		Assert.Equal("RacingWheel(Clone)", Car.carVisuals.MeshFL.name);
+		Do("click Back");
 		Do("click Vynils");
 		Assert.Equal("Flames", Car.bodyMaterial.GetTexture("_VinylTex").name);
+		Do("click Back");
 		Do("click Garage/Cars");
 		Do("click Scroll.MoveNext true");
 		Assert.Equal("CarVento", GarageCarController.Instance.currentCar.Id);
+		Assert.Throws<System.ArgumentException>(() => Player.Find("Colors"));
+		Do("click Back");
+		Assert.Equal("CarAscari", GarageCarController.Instance.currentCar.Id);
 	}
 
 	[Fact]
@@ -35,6 +41,7 @@ public class GarageJobTests : GameTest
 		Do("click Buy");
 		Assert.Equal(WindowType.VideoDealWindow, Windows.GetLastWindow().GetWindowType());
 		Do("click Ok");
+		Do("click Back");
 		Do("click Colors");
 		Do("click Scroll.MoveNext true");
 		Do("click Buy");
@@ -42,6 +49,7 @@ public class GarageJobTests : GameTest
 		Assert.Contains("ColorRed", DataModel.Inventory.CurrentCar.boughtItemsId);
 		Assert.Equal("ColorRed", DataModel.Inventory.CurrentCar.GetIdInSlot(BuyableItemType.Color));
 		DataModel.PlayerInfo.Gold = 5000;
+		Do("click Back");
 		Do("click Upgrades");
 		Do("click Buy");
 		Assert.Equal(2f, DataModel.PlayerInfo.raceCombos.fuelBonus);
@@ -49,6 +57,7 @@ public class GarageJobTests : GameTest
 		Do("click Buy");
 		Assert.Equal(WindowType.OkWindow, Windows.GetLastWindow().GetWindowType());
 		Do("click Ok");
+		Do("click Back");
 		Do("click Garage/Cars");
 		Do("click Scroll.MoveNext true");
 		Do("click Buy");
@@ -63,11 +72,12 @@ public class GarageJobTests : GameTest
 		Do("click Garage");
 		Do("click Disks");
 		Do("click Buy");
+		Do("click Back");
+		Assert.Null(Windows.GetLastWindow());
+		Do("click Back");
 		Do("click Colors");
 		Do("click Scroll.MoveNext true");
 		Do("wait 1");
-		Do("click Back");
-		Assert.Null(Windows.GetLastWindow());
 		Do("click Back");
 		Do("wait 1");
 		Assert.True(Car.bodyMaterial.GetColor("_Color") == new Color(0.1f, 0.2f, 0.8f));

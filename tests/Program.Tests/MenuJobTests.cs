@@ -17,6 +17,7 @@ public class MenuJobTests : GameTest
 		Do("click Garage");
 		Do("click Upgrades");
 		Do("click Buy");
+		Do("click Back");
 		Do("click Colors");
 		Do("click Scroll.MoveNext true");
 		Do("click Buy");
@@ -42,6 +43,7 @@ public class MenuJobTests : GameTest
 		Load(Constants.Scenes.MENU);
 
 		Assert.Equal(gold.ToString(), Text("Menu/Gold"));
+		Assert.Same(DataModel.Inventory.CurrentCar, DataModel.Inventory.GetCar("CarAscari"));
 		Assert.Equal("ColorRed", DataModel.Inventory.CurrentCar.GetIdInSlot(BuyableItemType.Color));
 		Assert.Equal(2f, DataModel.PlayerInfo.raceCombos.fuelBonus);
 		Assert.True(best > 0f);

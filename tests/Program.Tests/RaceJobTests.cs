@@ -55,6 +55,10 @@ public class RaceJobTests : GameTest
 		Race race = Start();
 		Do("wait 1");
 		Assert.InRange((float)race.Distance, 2f, 2.3f);
+		Do("key Space");
+		Do("drive 20");
+		Do("wait 1");
+		Assert.Equal(20f, Car().velocity.z, 3);
 		Assert.True(race.Fuel < race.StartingFuel);
 		Assert.False(PlayerControl.instance.opposingLaneGui.activeSelf);
 

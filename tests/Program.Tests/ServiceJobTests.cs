@@ -91,6 +91,7 @@ public class ServiceJobTests : GameTest
 		Load(Constants.Scenes.MENU);
 		GameAnalyticsEvents.ReportDistance(600);
 		Assert.False(Player.Find("Game").transform.Find("Achievement").gameObject.activeSelf);
+		Assert.Contains("\"Distance\":{\"progress\":600,", PlayerPrefs.GetString(Constants.Prefs.ACTIONS_MANAGER));
 		GameAnalyticsEvents.ReportDistance(400);
 		Assert.Equal("Long road", Text("Game/Achievement/Title"));
 		Assert.Equal("Drive 1000 m in total.", Text("Game/Achievement/Description"));

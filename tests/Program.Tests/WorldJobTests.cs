@@ -129,6 +129,9 @@ public class WorldJobTests : GameTest
 		Do("wait 31");
 		Assert.Equal(70f, Mathf.Abs(Shader.GetGlobalFloat("_BendX")));
 		Assert.InRange(Shader.GetGlobalFloat("_BendOffset"), 0.1f, 99f);
+		Find<ShaderBend>("Road").SetX(-70f);
+		Do("wait 17");
+		Assert.InRange(Shader.GetGlobalFloat("_BendX"), -1f, 0f);
 
 		Assert.False(Player.Find("Effects").transform.Find("Smoke").gameObject.activeSelf);
 		var mirror = Player.Find("Effects/Mirror").renderer.material;
