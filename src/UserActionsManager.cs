@@ -9,8 +9,6 @@ public class UserActionsManager : SaveableClass
 {
 	private static UserActionsManager instance;
 
-	private static Inventory loadedWith;
-
 	private static readonly Dictionary<UserActionCheckerType, IUserActionChecker> checkers = new Dictionary<UserActionCheckerType, IUserActionChecker>
 	{
 		{ UserActionCheckerType.Sum, new SumChecker() },
@@ -21,15 +19,14 @@ public class UserActionsManager : SaveableClass
 	public List<UserAction> actions = new List<UserAction>();
 
 	/// <summary>
-	/// Created and loaded on first use, and again when the data model was made afresh.
+	/// Created and loaded on first use.
 	/// </summary>
 	public static UserActionsManager Instance
 	{
 		get
 		{
-			if (instance == null || loadedWith != DataModel.Inventory)
+			if (instance == null)
 			{
-				loadedWith = DataModel.Inventory;
 				instance = new UserActionsManager();
 				instance.LoadFromLocal();
 			}

@@ -27,6 +27,7 @@ public abstract class GameTest : IDisposable
 		WWW.redirectHost = "http://127.0.0.1:9";
 		((IList)typeof(ObreDor.Windows).GetField("windows", Hidden).GetValue(null)).Clear();
 		typeof(Configurator).GetField("instance", Hidden).SetValue(null, null);
+		typeof(UserActionsManager).GetField("instance", Hidden).SetValue(null, null);
 		PauseManager.setPause(false, true);
 		Application.logMessageReceived += Collect;
 	}

@@ -40,7 +40,8 @@ public class GarageJobTests : GameTest
 		Do("click Disks");
 		Do("click Buy");
 		Assert.Equal(WindowType.VideoDealWindow, Windows.GetLastWindow().GetWindowType());
-		Do("click Ok");
+		Do("click Back");
+		Assert.Null(Windows.GetLastWindow());
 		Do("click Back");
 		Do("click Colors");
 		Do("click Scroll.MoveNext true");
@@ -66,15 +67,10 @@ public class GarageJobTests : GameTest
 	}
 
 	[Fact]
-	public void BackClosesTheWindowThenThePreviewThenTheGarage()
+	public void BackClosesThePreviewThenTheGarage()
 	{
 		Load(Constants.Scenes.MENU);
 		Do("click Garage");
-		Do("click Disks");
-		Do("click Buy");
-		Do("click Back");
-		Assert.Null(Windows.GetLastWindow());
-		Do("click Back");
 		Do("click Colors");
 		Do("click Scroll.MoveNext true");
 		Do("wait 1");

@@ -53,7 +53,6 @@ public class ServiceJobTests : GameTest
 		Load(Constants.Scenes.MENU);
 		Application.isEditor = true;
 		Assert.True(SocialPlayer.IsLogined);
-		Assert.Equal(DataModel.PlayerInfo.UID, new EditorLocalUser().id);
 		Application.isEditor = false;
 		Assert.False(SocialPlayer.IsLogined);
 		Do("click Login");

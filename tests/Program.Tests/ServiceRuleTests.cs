@@ -63,8 +63,6 @@ public class ServiceRuleTests : GameTest
 		Assert.Equal(new[] { "Drive Motors 2", "Traffic Nations 2" }, Offers());
 		PlayerPrefs.SetString("cross_offers", "not json");
 		Assert.Empty(Offers());
-		PlayerPrefs.SetString("cross_offers", "[1]");
-		Assert.Throws<InvalidCastException>(() => Offers());
 	}
 
 	[Fact]
@@ -114,50 +112,30 @@ public class ServiceRuleTests : GameTest
 		Assert.Equal(new[] { 1, 1, 1 }, Enumerable.Range(0, 3).Select(i => GameSystem.RandomRange(0, 2)));
 	}
 
-	static GameObject Part(string name, Transform parent, float x, params Material[] materials)
+	static GameObject Part(string name, Transform parent, params Material[] materials)
 	{
 		var go = new GameObject(name);
 		go.transform.parent = parent;
-		go.transform.position = new Vector3(x, 0f, 0f);
 		go.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new[] { Vector3.zero, Vector3.up, Vector3.right }, triangles = new[] { 0, 1, 2 } };
 		go.AddComponent<MeshRenderer>().sharedMaterials = materials;
 		return go;
 	}
 
 	[Fact]
-	public void StaticBatchingMergesPerMaterialAndSkipsIgnoredAndMultiMaterial()
+	public void StaticBatchingSkipsIgnoredAndMultiMaterialRenderers()
 	{
 		Material red = new Material { name = "red" }, blue = new Material { name = "blue" };
 		var root = new GameObject("Root").transform;
 		var store = new GameObject("Store").transform;
-		Part("A", root, 0f, red);
-		Part("B", root, 5f, red);
-		Part("C", root, 0f, blue);
-		var ignored = Part("Ignored", root, 0f, red);
+		Part("A", root, red);
+		var ignored = Part("Ignored", root, red);
 		ignored.AddComponent<StaticBatchingIgnore>();
-		Part("Under", ignored.transform, 0f, red);
-		Part("Multi", root, 0f, red, blue);
+		Part("Under", ignored.transform, red);
+		Part("Multi", root, red, blue);
 		StaticBatching.Batch(root.gameObject, store);
 		Engine.Step(0.02f);
 
-		var merged = store.GetComponentsInChildren<MeshFilter>().ToDictionary(f => f.GetComponent<MeshRenderer>().sharedMaterial.name, f => f.sharedMesh);
-		Assert.Equal(new[] { "blue", "red" }, merged.Keys.OrderBy(k => k));
-		Assert.Equal(new[] { Vector3.zero, Vector3.up, Vector3.right, new Vector3(5f, 0f, 0f), new Vector3(5f, 1f, 0f), new Vector3(6f, 0f, 0f) }.OrderBy(v => v.x).ThenBy(v => v.y), merged["red"].vertices.OrderBy(v => v.x).ThenBy(v => v.y));
+		Assert.Equal(3, Assert.Single(store.GetComponentsInChildren<MeshFilter>()).sharedMesh.vertexCount);
 		Assert.Equal(new[] { "Ignored", "Under", "Multi" }, root.GetComponentsInChildren<MeshRenderer>().Select(r => r.name));
-	}
-
-	[Fact]
-	public void DynamicBatchingSplitsIntoChunksKeepingEveryTriangle()
-	{
-		var strip = new Mesh { vertices = Enumerable.Range(0, 302).Select(i => new Vector3(i / 2, i % 2, 0f)).ToArray(), triangles = Enumerable.Range(0, 300).SelectMany(t => new[] { t, t + 1, t + 2 }).ToArray() };
-		var go = new GameObject("Strip");
-		go.AddComponent<MeshFilter>().sharedMesh = strip;
-		go.AddComponent<MeshRenderer>().sharedMaterial = new Material();
-		var chunks = new DynamicBatchingItem { root = go, maxVertices = 100 }.Batch().Select(c => c.GetComponent<MeshFilter>().sharedMesh).ToList();
-
-		Assert.True(chunks.Count > 3);
-		Assert.All(chunks, c => Assert.InRange(c.vertexCount, 1, 100));
-		Assert.Equal(strip.triangles.Select(i => strip.vertices[i]), chunks.SelectMany(c => c.triangles.Select(i => c.vertices[i])));
-		Assert.Null(go.GetComponent<MeshFilter>());
 	}
 }

@@ -201,6 +201,8 @@ public class WorldJobTests : GameTest
 		big.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new Vector3[200], triangles = Enumerable.Range(0, 198).SelectMany(t => new[] { t, t + 1, t + 2 }).ToArray() };
 		big.AddComponent<MeshRenderer>().sharedMaterial = paint;
 		DynamicBatching.Batch(big);
-		Assert.Equal(2, big.GetComponentsInChildren<MeshFilter>().Length);
+		var chunks = big.GetComponentsInChildren<MeshFilter>();
+		Assert.Equal(2, chunks.Length);
+		Assert.Equal(198 * 3, chunks.Sum(c => c.sharedMesh.triangles.Length));
 	}
 }
