@@ -23,6 +23,9 @@ public static class Player
   scrape [SECONDS]   the car scrapes along the road border
   pass               a traffic car leaves the car's near-miss trigger
   wait SECONDS       let the game run
+  drag DX DY         a finger drags DX, DY pixels across the screen (the garage camera turns)
+  pinch DELTA        two fingers pinch apart (DELTA > 0, zooms in) or together (DELTA < 0)
+  press TEXT         taps the on-screen GUI button [TEXT]
   show | help | quit";
 
 	static void Main()
@@ -34,8 +37,10 @@ public static class Player
 		Application.LoadLevel(Constants.Scenes.MENU);
 		Run(3);
 		Show();
+		bool quit = false;
+		Application.quitting += () => quit = true;
 		string line;
-		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+		while (!quit && (line = Console.ReadLine()) != null && line.Trim() != "quit")
 		{
 			try
 			{
@@ -67,10 +72,24 @@ public static class Player
 			case "scrape": Scrape(arg == null ? 1f : Number(arg)); break;
 			case "pass": Car().SendMessage("OnTriggerExit", Mob().collider, SendMessageOptions.DontRequireReceiver); break;
 			case "wait": Run((int)Math.Ceiling(Number(arg) / Frame)); return true;
+			case "drag": Drag(new Vector2(Number(arg), Number(w[2]))); break;
+			case "pinch": Pinch(Number(arg)); break;
+			case "press": Press(line.Trim().Substring(5).Trim()); break;
 			default: Console.WriteLine("  unknown command; type help"); return false;
 		}
 		Run(2);
+		// A user waits for a window to finish showing or hiding.
+		for (int i = 0; i < 300 && Animating(); i++) Run(1);
 		return true;
+	}
+
+	static readonly FieldInfo tweens = typeof(ME.Tweener).GetField("tweens", BindingFlags.Instance | BindingFlags.NonPublic);
+
+	/// <summary>A window tween runs, or a hidden window is not gone yet.</summary>
+	static bool Animating()
+	{
+		return Object.FindObjectsOfType(typeof(ME.Tweener)).Any(t => ((System.Collections.ICollection)tweens.GetValue(t)).Count > 0)
+			|| Object.FindObjectsOfType(typeof(Window)).Length > Windows.GetCountCreated();
 	}
 
 	static float Number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
@@ -134,6 +153,40 @@ public static class Player
 		Input.SetKey(key, true);
 		Run(Math.Max(1, (int)Math.Ceiling(seconds / Frame)));
 		Input.SetKey(key, false);
+	}
+
+	/// <summary>One finger down, moved by delta over ten frames through the middle of the screen, then lifted.</summary>
+	static void Drag(Vector2 delta)
+	{
+		var at = new Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f) - delta / 2f;
+		Input.SetTouches(new Touch { position = at, phase = TouchPhase.Began });
+		Run(1);
+		for (int i = 0; i < 10; i++)
+		{
+			at += delta / 10f;
+			Input.SetTouches(new Touch { position = at, deltaPosition = delta / 10f, phase = TouchPhase.Moved });
+			Run(1);
+		}
+		Input.SetTouches(new Touch { position = at, phase = TouchPhase.Ended });
+		Run(1);
+		Input.SetTouches();
+	}
+
+	/// <summary>Two fingers 200 pixels apart that end delta pixels farther apart.</summary>
+	static void Pinch(float delta)
+	{
+		var center = new Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f);
+		var half = new Vector2(100f, 0f);
+		FingerGestures.RaisePinchBegin(center - half, center + half);
+		Run(1);
+		half.x += delta / 2f;
+		FingerGestures.RaisePinchEnd(center - half, center + half);
+	}
+
+	static void Press(string text)
+	{
+		if (!GUILayout.buttons.Contains(text)) throw new ArgumentException("no button [" + text + "] is on screen");
+		GUILayout.Press(text);
 	}
 
 	static PlayerControl Car()
@@ -202,14 +255,21 @@ public static class Player
 		screen.AppendLine("== " + Application.loadedLevelName + (Time.timeScale == 0f ? " (paused)" : ""));
 		foreach (UILabel label in Object.FindObjectsOfType(typeof(UILabel)))
 			if (!string.IsNullOrEmpty(label.text)) screen.AppendLine("  " + PathOf(label.transform) + ": " + label.text);
+		foreach (GUIText text in Object.FindObjectsOfType(typeof(GUIText)))
+			if (text.enabled && !string.IsNullOrEmpty(text.text)) screen.AppendLine("  " + PathOf(text.transform) + ": " + text.text);
 		foreach (UISlider slider in Object.FindObjectsOfType(typeof(UISlider)))
 			screen.AppendLine("  " + PathOf(slider.transform) + ": " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
 		var buttons = Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>()
 			.Where(b => b.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null && !Covered(b.transform))
-			.Select(b => b.name).Distinct();
+			.Select(b => b.name).Distinct().Concat(GUILayout.buttons.Select(text => "[" + text + "]"));
 		screen.AppendLine("  buttons: " + string.Join(", ", buttons));
 		var windows = Enumerable.Range(0, Windows.GetCountCreated()).Select(i => Windows.GetWindow(i).GetWindowType().ToString());
-		screen.AppendLine("  windows: " + (Windows.GetCountCreated() == 0 ? "none" : string.Join(" > ", windows)));
+		var effects = Object.FindObjectsOfType(typeof(Blur)).Concat(Object.FindObjectsOfType(typeof(GrayscaleEffect))).Cast<Behaviour>().Where(e => e.enabled).Select(e => e.GetType().Name).Distinct();
+		screen.AppendLine("  windows: " + (Windows.GetCountCreated() == 0 ? "none" : string.Join(" > ", windows)) + (effects.Any() ? " (behind: " + string.Join(", ", effects) + ")" : ""));
+		var orbit = Camera.main == null ? null : Camera.main.GetComponent<cameraOrbitGarage>();
+		if (orbit != null)
+			screen.AppendLine(string.Format(CultureInfo.InvariantCulture, "  camera: distance {0:0.0}, field of view {1:0.0}, yaw {2:0}, pitch {3:0}",
+				orbit.distance, Camera.main.fieldOfView, orbit.transform.eulerAngles.y, orbit.transform.eulerAngles.x));
 		screen.AppendLine("  gold: " + DataModel.PlayerInfo.Gold);
 		Race race = DataModel.RaceManager.CurrentRace;
 		if (race != null)

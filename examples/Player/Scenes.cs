@@ -85,7 +85,7 @@ public static class Scenes
 		};
 		var windows = game.AddComponent<Windows>();
 		windows.tweener = game.AddComponent<ME.Tweener>();
-		windows.windowAnimations = new WindowAnimation[0];
+		windows.windowAnimations = new[] { Resources.Load<WindowAnimation>("WindowAnimations/Blur"), Resources.Load<WindowAnimation>("WindowAnimations/Grayscale") };
 		windows.typesStrings = Enum.GetValues(typeof(WindowType)).Cast<WindowType>().Select(t => "Windows/" + t).ToArray();
 		game.AddComponent<MoneyManager>();
 		game.AddComponent<GUIWaiter>();

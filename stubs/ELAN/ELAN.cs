@@ -1,4 +1,4 @@
-// Stand-in for ELAN (Android local notifications): sent notifications are kept in ELANManager's lists; nothing is shown.
+// Stand-in for ELAN (Android local notifications): sent notifications are kept in ELANManager's lists and logged; nothing is shown.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -57,6 +57,7 @@ public static class ELANManager
 
 	public static void CancelAllNotifications()
 	{
+		Debug.Log("Notifications cancelled: " + string.Join(", ", notificationIds));
 		notificationIds.Clear();
 		scheduled.Clear();
 	}
@@ -69,6 +70,7 @@ public static class ELANManager
 
 	internal static void Schedule(ELANNotification n)
 	{
+		Debug.Log("Notification " + n.ID + " \"" + n.title + "\" scheduled for " + n.fireDate.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
 		scheduled.RemoveAll(s => s.ID == n.ID);
 		scheduled.Add(n);
 		addNotificationId(n.ID);

@@ -15,6 +15,8 @@ namespace UnityEngine
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 		/// <summary>Every Debug message, as Unity raises it; the host prints or collects them.</summary>
 		public static event LogCallback logMessageReceived;
+		/// <summary>Raised by Quit; the host ends.</summary>
+		public static event Action quitting;
 
 		static string dataPath;
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
@@ -34,7 +36,11 @@ namespace UnityEngine
 
 		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
-		public static void Quit() { Debug.Log("Quit"); }
+		public static void Quit()
+		{
+			Debug.Log("Quit");
+			quitting?.Invoke();
+		}
 
 		internal static void Log(string message, LogType type) { logMessageReceived?.Invoke(message, string.Empty, type); }
 

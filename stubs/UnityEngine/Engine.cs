@@ -78,6 +78,7 @@ namespace UnityEngine
 				Frame?.Invoke();
 				foreach (var c in coroutines.ToArray()) Resume(c);
 				foreach (var b in Behaviours(b => b.started)) Send(b, "LateUpdate");
+				GUILayout.Pass(() => { foreach (var b in Behaviours(b => b.started)) Send(b, "OnGUI"); });
 				Input.EndFrame();
 				foreach (var pair in doomed.ToArray())
 					if (pair.Value <= Time.time)

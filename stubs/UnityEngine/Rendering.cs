@@ -309,11 +309,32 @@ namespace UnityEngine
 		public static void DrawWireCube(Vector3 center, Vector3 size) { }
 	}
 
-	/// <summary>Immediate-mode GUI without a screen: no button is ever pressed.</summary>
+	/// <summary>Immediate-mode GUI without a screen: the buttons of the last OnGUI pass are listed, and one the host pressed answers true once.</summary>
 	public static class GUILayout
 	{
+		static string pressed;
+		/// <summary>The texts of the buttons drawn by the last OnGUI pass.</summary>
+		public static readonly List<string> buttons = new List<string>();
+
 		public static void BeginArea(Rect screenRect) { }
-		public static bool Button(string text) { return false; }
+		public static bool Button(string text)
+		{
+			buttons.Add(text);
+			if (text != pressed) return false;
+			pressed = null;
+			return true;
+		}
 		public static void EndArea() { }
+
+		/// <summary>Host: a tap on the button with this text, seen by the next OnGUI pass.</summary>
+		public static void Press(string text) { pressed = text; }
+
+		/// <summary>Runs an OnGUI pass; a press no button took is dropped.</summary>
+		internal static void Pass(Action draw)
+		{
+			buttons.Clear();
+			draw();
+			pressed = null;
+		}
 	}
 }

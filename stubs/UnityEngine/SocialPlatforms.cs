@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Social and UnityEngine.SocialPlatforms: a local user that signs in; scores kept locally.
+// Stand-in for UnityEngine.Social and UnityEngine.SocialPlatforms: a local user that signs in; scores kept locally; the screens and scores asked for are logged.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,21 +49,19 @@ namespace UnityEngine
 		static LocalUser user = new LocalUser();
 		/// <summary>Best reported score per leaderboard id.</summary>
 		public static readonly Dictionary<string, long> scores = new Dictionary<string, long>();
-		/// <summary>How many times the achievements and leaderboard screens were asked for.</summary>
-		public static int achievementsShown, leaderboardsShown;
-
-		static Social() { Engine.Resetting += () => { user = new LocalUser(); scores.Clear(); achievementsShown = leaderboardsShown = 0; }; }
+		static Social() { Engine.Resetting += () => { user = new LocalUser(); scores.Clear(); }; }
 
 		public static ILocalUser localUser { get { return user; } }
 
 		/// <summary>Fails (false) unless the user is signed in.</summary>
 		public static void ReportScore(long score, string board, Action<bool> callback)
 		{
+			Debug.Log("ReportScore " + score + " to " + board + (user.authenticated ? "" : " (not signed in)"));
 			if (user.authenticated && (!scores.TryGetValue(board, out long best) || score > best)) scores[board] = score;
 			callback?.Invoke(user.authenticated);
 		}
-		public static void ShowAchievementsUI() { achievementsShown++; }
-		public static void ShowLeaderboardUI() { leaderboardsShown++; }
+		public static void ShowAchievementsUI() { Debug.Log("ShowAchievementsUI"); }
+		public static void ShowLeaderboardUI() { Debug.Log("ShowLeaderboardUI"); }
 		/// <summary>Only the local user is known.</summary>
 		public static void LoadUsers(string[] userIDs, Action<IUserProfile[]> callback)
 		{

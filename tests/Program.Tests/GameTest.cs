@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -62,6 +63,12 @@ public abstract class GameTest : IDisposable
 	protected static T Find<T>(string name)
 	{
 		return Player.Find(name).GetComponent<T>();
+	}
+
+	/// <summary>Whether a window's image effect (Blur, GrayscaleEffect) is on.</summary>
+	protected static bool EffectOn<T>() where T : Behaviour
+	{
+		return UnityEngine.Object.FindObjectsOfType(typeof(T)).OfType<T>().Any(e => e.enabled);
 	}
 
 	protected static string Text(string name)

@@ -59,12 +59,15 @@ public class MenuJobTests : GameTest
 		Application.LogCallback log = (message, stack, type) => quit = message;
 		Load(Constants.Scenes.MENU);
 		Do("click Shop");
+		Assert.Equal(1f, Windows.GetLastWindow().camera.orthographicSize);
+		Assert.True(EffectOn<Blur>());
 		Do("click Rate");
 		Assert.Equal(WindowType.RateUs, Top);
 		Do("click Later");
 		Assert.Equal(WindowType.GoldstoreWindow, Top);
 		Do("click Close");
 		Assert.Null(Windows.GetLastWindow());
+		Assert.False(EffectOn<Blur>());
 		Do("key Escape");
 		Assert.Equal(WindowType.ExitWindow, Top);
 		Application.logMessageReceived += log;

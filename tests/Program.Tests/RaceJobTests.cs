@@ -170,6 +170,7 @@ public class RaceJobTests : GameTest
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(RaceState.Paused, race.Status);
 		Assert.Equal(WindowType.PauseGameWindow, Top());
+		Assert.True(EffectOn<GrayscaleEffect>());
 		float distance = race.Distance;
 		Do("wait 1");
 		Assert.Equal(distance, (float)race.Distance);
@@ -178,6 +179,7 @@ public class RaceJobTests : GameTest
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(RaceState.Playing, race.Status);
 		Assert.Null(Windows.GetLastWindow());
+		Assert.False(EffectOn<GrayscaleEffect>());
 
 		Do("tap Pause");
 		Do("key Escape");

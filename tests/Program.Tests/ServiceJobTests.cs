@@ -11,11 +11,12 @@ using Xunit;
 
 public class ServiceJobTests : GameTest
 {
-	static List<string> Urls()
+	/// <summary>The rest of each message logged from now on that starts with prefix.</summary>
+	static List<string> Logged(string prefix)
 	{
-		var urls = new List<string>();
-		Application.logMessageReceived += (m, s, t) => { if (m.StartsWith("OpenURL ")) urls.Add(m.Substring(8)); };
-		return urls;
+		var found = new List<string>();
+		Application.logMessageReceived += (m, s, t) => { if (m.StartsWith(prefix)) found.Add(m.Substring(prefix.Length)); };
+		return found;
 	}
 
 	[Fact]
@@ -26,7 +27,7 @@ public class ServiceJobTests : GameTest
 		Assert.Equal(new[] { "Drive Motors 2", "Airborne Driver 2", "Traffic Nations 2" }, names);
 		Assert.Contains(Text("Menu/CrossOffer/Caption"), names);
 
-		var urls = Urls();
+		var urls = Logged("OpenURL ");
 		Do("click MoreGames");
 		var views = Windows.GetLastWindow().GetComponent<DynamicScrollView>().currentItems.Select(i => i.GetComponent<CrossOfferView>()).ToList();
 		Assert.Equal(names, views.Select(v => v.caption.text));
@@ -57,10 +58,10 @@ public class ServiceJobTests : GameTest
 		Assert.False(SocialPlayer.IsLogined);
 		Do("click Login");
 		Assert.True(SocialPlayer.IsLogined);
+		var screens = Logged("Show");
 		Do("click Achievements");
 		Do("click Leaderboards");
-		Assert.Equal(1, Social.achievementsShown);
-		Assert.Equal(1, Social.leaderboardsShown);
+		Assert.Equal(new[] { "AchievementsUI", "LeaderboardUI" }, screens);
 
 		Advertisement.ready = false;
 		Do("click Play");
@@ -104,7 +105,7 @@ public class ServiceJobTests : GameTest
 	public void MenuLinksMailRateAndBonus()
 	{
 		Load(Constants.Scenes.MENU);
-		var urls = Urls();
+		var urls = Logged("OpenURL ");
 		foreach (var button in new[] { "Site", "Community", "FreeStuff", "Bonus", "Bonus", "Mail" }) Do("click " + button);
 		Assert.Equal(1000, (int)DataModel.PlayerInfo.Gold);
 		Assert.Equal("send mail", ParseAnalytics.trackedEvents.Last().Key);
@@ -160,6 +161,8 @@ public class ServiceJobTests : GameTest
 		Assert.False(menu.Find("Restore").gameObject.activeSelf);
 		Assert.True(menu.Find("NoAds").gameObject.activeSelf);
 		Assert.Equal("My iOS Device's Open UDID:   " + OpenUDID.GetUDID(), Player.Find("Udid").guiText.text);
+		Do("press Set Opt Out, then Get Value");
+		Assert.Equal("My iOS Device's Open UDID after opting out:   0000000000000000000000000000000000000000", Player.Find("Udid").guiText.text);
 
 		ObscuredCheatingDetector.ReportCheating();
 		Assert.True(DataModel.PlayerInfo.IsCheater);

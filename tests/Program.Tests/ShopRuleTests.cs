@@ -97,7 +97,7 @@ public class ShopRuleTests : GameTest
 		Assert.Same(second, Windows.GetLastWindow());
 		second.Hide();
 		Assert.Same(first, Windows.GetLastWindow());
-		Player.Run(2);
+		Do("wait 1.1");
 		Assert.True(first.uiCamera.enabled);
 		Assert.Equal(depth + 0.5f, Windows.Show(WindowType.OkWindow).camera.depth);
 	}

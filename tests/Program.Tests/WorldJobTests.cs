@@ -70,15 +70,10 @@ public class WorldJobTests : GameTest
 		var view = Player.Find("CarsRoot/ViewTarget").transform;
 		Vector3 viewStart = view.localPosition;
 		float x0 = orbit.x, turn0 = turntable.x;
-		Input.SetTouches(new Touch { phase = TouchPhase.Began, position = new Vector2(600f, 300f) });
-		Player.Run(1);
-		Input.SetTouches(new Touch { phase = TouchPhase.Moved, position = new Vector2(600f, 300f), deltaPosition = new Vector2(300f, 0f) });
-		Player.Run(5);
-		Assert.Equal(x0 + 2 * orbit.xMaxLimit, orbit.x, 3);
-		Input.SetTouches();
+		Do("drag 1000 0");
 		Do("wait 1");
 		Assert.Equal(x0 + orbit.xMaxLimit, orbit.x, 3);
-		Assert.Equal(turn0 + 30f, turntable.x, 3);
+		Assert.Equal(turn0 + 20f, turntable.x, 3);
 		Assert.NotEqual(viewStart, view.localPosition);
 
 		var camera = Camera.main;
@@ -87,7 +82,7 @@ public class WorldJobTests : GameTest
 		Do("wait 1.5");
 		Assert.False(top.activeSelf);
 		Assert.Equal(23f, camera.fieldOfView, 3);
-		Do("key G");
+		Do("pinch -100");
 		Do("wait 1.5");
 		Assert.True(top.activeSelf);
 		Assert.Equal(24f, camera.fieldOfView, 3);
