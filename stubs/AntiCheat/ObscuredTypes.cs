@@ -53,11 +53,8 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static implicit operator float(ObscuredFloat value) { return value.Value; }
 
 		public static ObscuredFloat operator +(ObscuredFloat a, ObscuredFloat b) { return new ObscuredFloat(a.Value + b.Value); }
-		public static ObscuredFloat operator -(ObscuredFloat a, ObscuredFloat b) { return new ObscuredFloat(a.Value - b.Value); }
 		public static bool operator <(ObscuredFloat a, ObscuredFloat b) { return a.Value < b.Value; }
 		public static bool operator >(ObscuredFloat a, ObscuredFloat b) { return a.Value > b.Value; }
-		public static bool operator ==(ObscuredFloat a, ObscuredFloat b) { return a.Value == b.Value; }
-		public static bool operator !=(ObscuredFloat a, ObscuredFloat b) { return a.Value != b.Value; }
 
 		public bool Equals(ObscuredFloat other) { return Value.Equals(other.Value); }
 		public override bool Equals(object obj) { return obj is ObscuredFloat && Equals((ObscuredFloat)obj); }

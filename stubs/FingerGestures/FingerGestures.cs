@@ -1,5 +1,4 @@
-// Stand-in for FingerGestures' global pinch events and TBInputManager's camera list; the host raises the gestures.
-using System.Collections.Generic;
+// Stand-in for FingerGestures' global pinch events and TBInputManager's camera calls (no camera list is kept); the host raises the gestures.
 using UnityEngine;
 
 public static class FingerGestures
@@ -29,21 +28,11 @@ public static class FingerGestures
 
 public static class TBInputManager
 {
-	/// <summary>The cameras whose objects receive toolbox gestures.</summary>
-	public static readonly List<Camera> raycastCameras = new List<Camera>();
-
-	static TBInputManager()
-	{
-		Engine.Resetting += raycastCameras.Clear;
-	}
-
 	public static void AddCamera(Camera cam)
 	{
-		if (cam != null && !raycastCameras.Contains(cam)) raycastCameras.Add(cam);
 	}
 
 	public static void RemoveCamera(Camera cam)
 	{
-		raycastCameras.Remove(cam);
 	}
 }

@@ -14,14 +14,10 @@ public class UITexture : MonoBehaviour
 {
 	public Texture2D mainTexture;
 	public float alpha = 1f;
-	public int width = 100, height = 100;
 
-	/// <summary>Sizes the widget to its texture.</summary>
+	/// <summary>Sizes the widget to its texture in NGUI; no size is kept here.</summary>
 	public void MakePixelPerfect()
 	{
-		if (mainTexture == null) return;
-		width = mainTexture.width;
-		height = mainTexture.height;
 	}
 }
 

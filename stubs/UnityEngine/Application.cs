@@ -6,7 +6,7 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, WP8Player = 20 }
+	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11, WP8Player = 20 }
 	public enum SystemLanguage { Belarusian = 5, Chinese = 6, English = 10, Portuguese = 28, Russian = 30, Ukrainian = 38, Unknown = 42 }
 	public enum LogType { Error, Assert, Warning, Log, Exception }
 

@@ -19,7 +19,6 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled = true;
 	}
 
 	public class HingeJoint : Component
@@ -30,14 +29,13 @@ namespace UnityEngine
 	public struct ContactPoint
 	{
 		public Vector3 point, normal;
-		public Collider thisCollider, otherCollider;
+		public Collider thisCollider;
 	}
 
 	/// <summary>Plain data a host fills and hands to OnCollision* messages.</summary>
 	public class Collision
 	{
 		public GameObject gameObject;
-		public Collider collider;
 		public Vector3 relativeVelocity;
 		public ContactPoint[] contacts = new ContactPoint[0];
 		public Transform transform { get { return gameObject != null ? gameObject.transform : null; } }

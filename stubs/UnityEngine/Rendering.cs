@@ -40,19 +40,19 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public int width, height;
+		public int width;
 	}
 
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { this.width = width; }
 	}
 
 	public class RenderTexture : Texture
 	{
-		public int depth, antiAliasing = 1;
+		public int antiAliasing = 1;
 		public bool isPowerOfTwo, useMipMap;
-		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
+		public RenderTexture(int width, int height, int depth) { this.width = width; }
 	}
 
 	public class AudioClip : Object { }
@@ -79,8 +79,6 @@ namespace UnityEngine
 		int[] tri = new int[0];
 
 		public Bounds bounds;
-		/// <summary>False after UploadMeshData(true); the arrays stay readable here.</summary>
-		public bool isReadable { get; private set; } = true;
 
 		public Vector3[] vertices { get { return v; } set { v = value ?? new Vector3[0]; } }
 		public Vector3[] normals { get { return n; } set { n = value ?? new Vector3[0]; } }
@@ -149,18 +147,16 @@ namespace UnityEngine
 			return result.ToArray();
 		}
 
-		public void UploadMeshData(bool markNoLogerReadable) { if (markNoLogerReadable) isReadable = false; }
+		public void UploadMeshData(bool markNoLogerReadable) { }
 	}
 
 	public class MeshFilter : Component
 	{
 		public Mesh sharedMesh;
-		public Mesh mesh { get { return sharedMesh; } set { sharedMesh = value; } }
 	}
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		[SerializeField] Material[] m_Materials = new Material[0];
 
 		public Material sharedMaterial
@@ -172,11 +168,6 @@ namespace UnityEngine
 
 		/// <summary>First read gives this renderer its own copy of the shared material, as Unity does.</summary>
 		public Material material { get { return Own(0); } set { sharedMaterial = value; } }
-		public Material[] materials
-		{
-			get { for (int i = 0; i < m_Materials.Length; i++) Own(i); return sharedMaterials; }
-			set { sharedMaterials = value; }
-		}
 		Material Own(int i)
 		{
 			if (i >= m_Materials.Length || m_Materials[i] == null) return null;
@@ -261,24 +252,20 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float emissionRate = 10f;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	public class AnimationState
 	{
-		public string name;
 		public float speed = 1f;
 	}
 
-	/// <summary>States are made on first use of a name; Play only records the playing state.</summary>
+	/// <summary>States are made on first use of a name.</summary>
 	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		public AnimationState this[string name] { get { if (!states.TryGetValue(name, out var s)) states[name] = s = new AnimationState { name = name }; return s; } }
-		public bool isPlaying { get; private set; }
-		public bool Play() { isPlaying = true; return true; }
+		public AnimationState this[string name] { get { if (!states.TryGetValue(name, out var s)) states[name] = s = new AnimationState(); return s; } }
 	}
 
 	public class LensFlare : Behaviour
@@ -294,9 +281,8 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	/// <summary>Keeps the gizmo state; draws nothing.</summary>

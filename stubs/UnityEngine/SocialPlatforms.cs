@@ -6,7 +6,7 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine.SocialPlatforms
 {
-	public enum UserState { Online, OnlineAndAway, OnlineAndBusy, Offline, Playing }
+	public enum UserState { Online, Offline, Playing }
 
 	public interface IUserProfile
 	{

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
@@ -18,11 +18,9 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			this.url = url;
 			request = Fetch(Redirect(url));
 		}
 
-		public string url { get; private set; }
 		public bool isDone { get { return request.IsCompleted; } }
 		public string error { get { return isDone ? failure : null; } }
 		public byte[] bytes { get { return isDone && failure == null ? request.Result : new byte[0]; } }
@@ -30,7 +28,6 @@ namespace UnityEngine
 		public Texture2D texture { get { return bytes.Length > 0 ? new Texture2D(2, 2) : null; } }
 
 		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
-		public void Dispose() { }
 
 		static string Redirect(string url)
 		{
