@@ -155,16 +155,18 @@ public static class Player
 		Input.SetKey(key, false);
 	}
 
+	static Vector2 Middle { get { return new Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f); } }
+
 	/// <summary>One finger down, moved by delta over ten frames through the middle of the screen, then lifted.</summary>
 	static void Drag(Vector2 delta)
 	{
-		var at = new Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f) - delta / 2f;
+		Vector2 at = Middle - delta / 2f, step = delta / 10f;
 		Input.SetTouches(new Touch { position = at, phase = TouchPhase.Began });
 		Run(1);
 		for (int i = 0; i < 10; i++)
 		{
-			at += delta / 10f;
-			Input.SetTouches(new Touch { position = at, deltaPosition = delta / 10f, phase = TouchPhase.Moved });
+			at += step;
+			Input.SetTouches(new Touch { position = at, deltaPosition = step, phase = TouchPhase.Moved });
 			Run(1);
 		}
 		Input.SetTouches(new Touch { position = at, phase = TouchPhase.Ended });
@@ -175,12 +177,11 @@ public static class Player
 	/// <summary>Two fingers 200 pixels apart that end delta pixels farther apart.</summary>
 	static void Pinch(float delta)
 	{
-		var center = new Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f);
 		var half = new Vector2(100f, 0f);
-		FingerGestures.RaisePinchBegin(center - half, center + half);
+		FingerGestures.RaisePinchBegin(Middle - half, Middle + half);
 		Run(1);
 		half.x += delta / 2f;
-		FingerGestures.RaisePinchEnd(center - half, center + half);
+		FingerGestures.RaisePinchEnd(Middle - half, Middle + half);
 	}
 
 	static void Press(string text)
