@@ -96,7 +96,6 @@ public class WindowAnimationBlur : WindowAnimation
         // at 20.75, so it renders between this window and the one under it.
         this.SetEffect(this.blurComponentFirst, window.camera.depth - Windows.GetDepthStep() / 2f, time, tweener, 0f, 1f);
 
-        // GetCountCreatedWithPostEffect returns 0, so this path always disables the second blur.
         var addCount = Windows.GetCountCreatedWithPostEffect();
         if (addCount > 0)
         {

@@ -89,7 +89,6 @@ public class WindowAnimationGrayscale : WindowAnimation
         // Same placement as the blur: half a depth step below the window's camera.
         this.SetEffect(this.grayscaleComponentFirst, window.camera.depth - Windows.GetDepthStep() / 2f, time, tweener, 0f, 1f);
 
-        // Always 0 here, so the second grayscale effect is always reset and disabled.
         var addCount = Windows.GetCountCreatedWithPostEffect();
         if (addCount > 0)
         {

@@ -64,7 +64,7 @@ namespace ObreDor
 
         public static int GetCountCreatedWithPostEffect()
         {
-            return 0;
+            return Windows.GetWindowsWithPostEffect().Count;
         }
 
         public static int GetCountCreated()
@@ -80,7 +80,16 @@ namespace ObreDor
 
         public static Window GetWindowWithPostEffect(int index, Window exclude = null)
         {
-            return null;
+            var withEffect = Windows.GetWindowsWithPostEffect();
+            if (index < 0 || withEffect.Count <= index) return null;
+            // Where the index-th is the excluded window, the one under it is taken instead.
+            if (withEffect[index] == exclude) --index;
+            return index < 0 ? null : withEffect[index];
+        }
+
+        static List<Window> GetWindowsWithPostEffect()
+        {
+            return Windows.windows.Where(window => window.settings.windowAnimations.Any(animation => animation.IsPostEffect())).ToList();
         }
 
         public static Window GetLastWindow()

@@ -65,6 +65,7 @@ public class MenuJobTests : GameTest
 		Assert.Equal(WindowType.RateUs, Top);
 		Do("click Later");
 		Assert.Equal(WindowType.GoldstoreWindow, Top);
+		Assert.True(EffectOn<Blur>());
 		Do("click Close");
 		Assert.Null(Windows.GetLastWindow());
 		Assert.False(EffectOn<Blur>());
