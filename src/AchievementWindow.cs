@@ -29,8 +29,9 @@ public class AchievementWindow : MonoBehaviourExt
 			this.descriptionLabel.text = description;
 		}
 		this.achievementShowable.Show();
-		// Hides after a fixed three seconds; a second call within that time starts another timer,
-		// and the earlier one hides the newer popup.
+		// Hides after a fixed three seconds; a second call within that time stops the earlier timer
+		// and starts its own.
+		base.StopAllCoroutines();
 		base.StartCoroutine(base.WaitAndCall(3f, delegate
 		{
 			this.achievementShowable.Hide();

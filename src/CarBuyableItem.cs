@@ -70,7 +70,9 @@ public class CarBuyableItem : BuyableItem, ICloneable
         string id = GetIdInSlot(type);
         if (string.IsNullOrEmpty(id)) return null;
 
-        return GarageManager.Instance.GetItem(id).BuyableItem;
+        // An id the garage does not know leaves the slot as empty.
+        var view = GarageManager.Instance.GetItem(id);
+        return view == null ? null : view.BuyableItem;
     }
 
 	public float Health

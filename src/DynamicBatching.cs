@@ -95,8 +95,13 @@ public class DynamicBatchingItem
 		var triangle = 0;
 
 		// Scale is baked into chunk positions and then reset to one, so the chunks keep the same
-		// size without being scaled twice.
+		// size without being scaled twice; children already there take the scale over.
 		var parentScale = root.transform.localScale;
+		foreach (Transform child in root.transform)
+		{
+			child.localPosition = Vector3.Scale(child.localPosition, parentScale);
+			child.localScale = Vector3.Scale(child.localScale, parentScale);
+		}
 		root.transform.localScale = Vector3.one;
 		var resultObjects = new List<GameObject>();		//resulting batched objects
 
@@ -153,7 +158,8 @@ public class DynamicBatchingItem
 			var normals = (attributes & AttributeMask.Normals)   > 0 ? new Vector3[n] : null;
 			var tangents = (attributes & AttributeMask.Tangents)  > 0 ? new Vector4[n] : null;
 			var boneWeights = (attributes & AttributeMask.BoneWeights) > 0 ? new BoneWeight[n] : null;
-			var bindposes = (attributes & AttributeMask.Bindposes) > 0 ? new Matrix4x4[n]	: null;
+			// Bind poses belong to the bones, which the bone weights keep their indices to.
+			var bindposes = (attributes & AttributeMask.Bindposes) > 0 ? mesh.bindposes	: null;
 			
 			foreach (var pair in index2)
 			{
@@ -180,9 +186,6 @@ public class DynamicBatchingItem
 				
 				if ((attributes & AttributeMask.BoneWeights) > 0)
 					boneWeights[pair.Value] = mesh.boneWeights[pair.Key];
-				
-				if ((attributes & AttributeMask.Bindposes) > 0)
-					bindposes[pair.Value] = mesh.bindposes[pair.Key];
 			}
 			
 			if ((attributes & AttributeMask.Positions) > 0)

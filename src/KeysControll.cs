@@ -93,12 +93,20 @@ public class KeysControll : MonoBehaviour
             TurnRight();
         }
 		
-		// Release only when the lifted key is not still paired with the other arrow held, so
-		// switching direction keeps steering.
+		// Release only when the lifted key is not still paired with the other arrow held; when it
+		// is, steering turns to the arrow still held.
 		if (Input.GetKeyUp(KeyCode.LeftArrow) && !Input.GetKey(KeyCode.RightArrow)
 			|| Input.GetKeyUp(KeyCode.RightArrow) && !Input.GetKey(KeyCode.LeftArrow))
 		{
 			Release();
+		}
+		else if (Input.GetKeyUp(KeyCode.LeftArrow))
+		{
+			TurnRight();
+		}
+		else if (Input.GetKeyUp(KeyCode.RightArrow))
+		{
+			TurnLeft();
 		}
 
         if (PlayerControl.instance != null)
@@ -106,13 +114,13 @@ public class KeysControll : MonoBehaviour
             PlayerControl.SendInputSteer(newTranslation);
         }
 
-        if (Input.GetKey(KeyCode.Space))
+        if (Input.GetKey(KeyCode.Space) && PlayerControl.instance != null)
         {
             // Holding space applies full brake every frame.
             PlayerControl.SendInputBrakes(PlayerControl.instance.control.brakeMax);
         }
 
-        if (Input.GetKeyUp(KeyCode.Space))
+        if (Input.GetKeyUp(KeyCode.Space) && PlayerControl.instance != null)
         {
             PlayerControl.SendInputBrakes(0.0f);
         }

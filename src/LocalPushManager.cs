@@ -4,6 +4,8 @@ using System;
 public class LocalPushManager : MonoBehaviour {
 
 	void Start () {
+		// Only Android and iPhone have local pushes.
+		if (LocalPushes.Instance == null) return;
 		// Cleared first so repeated launches replace the pending reminder instead of stacking
 		// more.
 		LocalPushes.Instance.ClearAllPushes ();

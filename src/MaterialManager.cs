@@ -162,14 +162,15 @@ public class MaterialManager : MonoBehaviour
 
     /// <summary>
     /// HOTween sets the field by the name in varName through reflection, so it must match a field
-    /// of this class exactly. A property that already equals its target gets no tween.
+    /// of this class exactly. A property that already equals its target gets no tween, except the
+    /// one whose updates carry the others to the material.
     /// </summary>
     void AddTweener(Material mat, string varName, string matName, ref Color prop, bool complete = false)
     {
         if (!mat.HasProperty(matName))
             return;
         var matProp = mat.GetColor(matName);
-        if (prop == matProp)
+        if (prop == matProp && !complete)
             return;
 
         TweenParms parms = new TweenParms()
@@ -202,10 +203,12 @@ public class MaterialManager : MonoBehaviour
   }
 
   /// <summary>
-  /// Target values are copied straight into the fields and written to the body.
+  /// Running tweens are killed, then the target values are copied straight into the fields and
+  /// written to the body.
   /// </summary>
   private void ChangeColorImmediateInstance(CarResources car, Material mat)
   {
+    KillTweeners();
     carResources = car;
     UpdateValues(mat);
     Change();

@@ -224,10 +224,10 @@ public class Race
 		Health = StartingHealth;
 	}
 
-	private bool CanBeChanged(object oldObj, object newObj)
+	private bool CanBeChanged(float oldValue, float newValue)
 	{
 	  // Killed still allows changes so Kill() can zero fuel and health after it sets its status.
-	  return (status == RaceState.Playing || status == RaceState.Killed) && oldObj != newObj;
+	  return (status == RaceState.Playing || status == RaceState.Killed) && oldValue != newValue;
 	}
 
 

@@ -186,7 +186,7 @@ public class cameraOrbitGarage : MonoBehaviour {
     [ContextMenu("jump")]
     public void Jump()
     {
-        StartCoroutine("JumpRight");
+        StartCoroutine(JumpRight(0f));
     }
 
     /// <summary>
@@ -249,8 +249,9 @@ public class cameraOrbitGarage : MonoBehaviour {
     protected virtual void initCLick()
     {
         var angles = transform.eulerAngles;
-        x = angles.y;
-        y = angles.x;
+        // The angles are taken on the side of the starting pose, so -10 stays -10 and not 350.
+        x = initX + Mathf.DeltaAngle(initX, angles.y);
+        y = initY + Mathf.DeltaAngle(initY, angles.x);
         xSmooth = x;
         ySmooth = y;
         distance = (transform.position - target.position).magnitude;

@@ -99,7 +99,8 @@ public class cameraOrbitGarage_360 : cameraOrbitGarage
     {
         var angles = transform.eulerAngles;
         x = angles.y;
-        y = angles.x;
+        // Pitch is taken on the side of the starting pose, as in the base version.
+        y = initY + Mathf.DeltaAngle(initY, angles.x);
         xSmooth = x;
         ySmooth = y;
         started = true;

@@ -16,9 +16,14 @@ public class setRenterTextureMipmaps : MonoBehaviour {
 		m_ReflectionTexture.isPowerOfTwo = true;
 		m_ReflectionTexture.hideFlags = HideFlags.DontSave;
 		m_ReflectionTexture.antiAliasing = 1;
-		m_ReflectionTexture.useMipMap = true;
+		m_ReflectionTexture.useMipMap = useMipMaps;
 		cam.targetTexture = m_ReflectionTexture;
 		mat.mainTexture = m_ReflectionTexture;
 		
+	}
+
+	private void OnDestroy()
+	{
+		DestroyImmediate(m_ReflectionTexture);
 	}
 }

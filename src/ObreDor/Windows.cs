@@ -114,9 +114,9 @@ namespace ObreDor
             var win = obj as Window;
             if (win == null) return;
             
-            // Undoes the step taken in GetNextDepth so depths stay compact, also for windows whose
-            // depth was static and never incremented.
-            Windows.instance.currentDepth -= Windows.instance.depthStep;
+            // Undoes the step taken in GetNextDepth so depths stay compact; a window whose depth was
+            // static took no step.
+            if (win.settings.depthIsStatic == false) Windows.instance.currentDepth -= Windows.instance.depthStep;
             
             win.OnDestroyEvent -= Windows.OnWindowDestroy;
             

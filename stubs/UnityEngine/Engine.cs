@@ -263,6 +263,8 @@ namespace UnityEngine
 			return c;
 		}
 
+		internal static void StopCoroutines(MonoBehaviour owner) { coroutines.RemoveAll(c => c.owner == owner); }
+
 		static void Resume(Coroutine c)
 		{
 			if (c.done || !coroutines.Contains(c)) return;

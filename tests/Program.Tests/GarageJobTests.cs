@@ -69,11 +69,16 @@ public class GarageJobTests : GameTest
 	[Fact]
 	public void BackClosesThePreviewThenTheGarage()
 	{
+		var red = Resources.Load<ColorBuyableItemView>("Garage/Color/ColorRed").ColorBuyableItem.mat;
+		red.SetColor("_Color", new Color(0.1f, 0.2f, 0.8f));
+		red.SetFloat("_SpecPower", 2f);
 		Load(Constants.Scenes.MENU);
 		Do("click Garage");
+		Car.bodyMaterial.SetFloat("_SpecPower", 1f);
 		Do("click Colors");
 		Do("click Scroll.MoveNext true");
 		Do("wait 1");
+		Assert.Equal(2f, Car.bodyMaterial.GetFloat("_SpecPower"));
 		Do("click Back");
 		Do("wait 1");
 		Assert.True(Car.bodyMaterial.GetColor("_Color") == new Color(0.1f, 0.2f, 0.8f));

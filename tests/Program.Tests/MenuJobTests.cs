@@ -61,6 +61,8 @@ public class MenuJobTests : GameTest
 		Do("click Shop");
 		Assert.Equal(1f, Windows.GetLastWindow().camera.orthographicSize);
 		Assert.True(EffectOn<Blur>());
+		float firstDepth = Windows.GetLastWindow().camera.depth;
+		Resources.Load<Window>("Windows/RateUs").settings.depthIsStatic = true;
 		Do("click Rate");
 		Assert.Equal(WindowType.RateUs, Top);
 		Do("click Later");
@@ -71,6 +73,7 @@ public class MenuJobTests : GameTest
 		Assert.False(EffectOn<Blur>());
 		Do("key Escape");
 		Assert.Equal(WindowType.ExitWindow, Top);
+		Assert.Equal(firstDepth, Windows.GetLastWindow().camera.depth);
 		Application.logMessageReceived += log;
 		Do("click Yes");
 		Application.logMessageReceived -= log;

@@ -68,6 +68,14 @@ public class RaceJobTests : GameTest
 		Assert.Equal(race.TimeOnLane.ToString("0.0"), Text("Hud/OpposingLane/Time"));
 		Assert.Equal((float)race.Points, race.Distance * 15 + race.TimeOnSpeed * 25 + race.TimeOnLane * 15, 2);
 		Assert.Equal((int)(race.DistanceMoney + race.TimeOnSpeedMoney + race.TimeOnLaneMoney), (int)race.Gold);
+		Input.SetKey(KeyCode.RightArrow, true);
+		Do("wait 0.1");
+		Do("key LeftArrow 1");
+		float steer = KeysControll.instance.newTranslation;
+		Do("wait 1");
+		Assert.True(KeysControll.instance.newTranslation > steer);
+		Input.SetKey(KeyCode.RightArrow, false);
+		Do("wait 1");
 
 		var right = Player.Find("Right").GetComponent<TBFingerDown>();
 		right.RaiseFingerDown();

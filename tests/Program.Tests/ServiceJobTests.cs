@@ -129,6 +129,7 @@ public class ServiceJobTests : GameTest
 		Assert.True(ads.IsAvailable);
 		ads.Show();
 		Assert.Equal(1, closed);
+		Assert.False(ads.IsAvailable);
 		InterstitialAd.failLoads = true;
 		Assert.False(new FullscreenAdsWrapper("interstitial").IsAvailable);
 

@@ -75,6 +75,10 @@ public class WorldJobTests : GameTest
 		Assert.Equal(x0 + orbit.xMaxLimit, orbit.x, 3);
 		Assert.Equal(turn0 + 20f, turntable.x, 3);
 		Assert.NotEqual(viewStart, view.localPosition);
+		Do("drag -1000 0");
+		Do("wait 1");
+		Do("drag -10 0");
+		Assert.InRange(orbit.x, x0 - 2 * orbit.xMinLimit, x0);
 
 		var camera = Camera.main;
 		var top = Player.Find("TopPanel");
@@ -193,11 +197,18 @@ public class WorldJobTests : GameTest
 		Assert.Same(paint, merged.GetComponent<MeshRenderer>().sharedMaterial);
 
 		var big = new GameObject("Big");
-		big.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new Vector3[200], triangles = Enumerable.Range(0, 198).SelectMany(t => new[] { t, t + 1, t + 2 }).ToArray() };
+		big.transform.localScale = new Vector3(2f, 2f, 2f);
+		var lamp = new GameObject("Lamp").transform;
+		lamp.parent = big.transform;
+		lamp.localPosition = Vector3.up;
+		big.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new Vector3[200], boneWeights = new BoneWeight[200], bindposes = new Matrix4x4[2], triangles = Enumerable.Range(0, 198).SelectMany(t => new[] { t, t + 1, t + 2 }).ToArray() };
 		big.AddComponent<MeshRenderer>().sharedMaterial = paint;
 		DynamicBatching.Batch(big);
 		var chunks = big.GetComponentsInChildren<MeshFilter>();
 		Assert.Equal(2, chunks.Length);
 		Assert.Equal(198 * 3, chunks.Sum(c => c.sharedMesh.triangles.Length));
+		Assert.All(chunks, c => Assert.Equal(2, c.sharedMesh.bindposes.Length));
+		Assert.Equal(new Vector3(0f, 2f, 0f), lamp.position);
+		Assert.Equal(Vector3.one, lamp.lossyScale);
 	}
 }
