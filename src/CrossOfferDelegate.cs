@@ -10,7 +10,7 @@ public class CrossOfferDelegate : ScrollViewDelegate
 
     private bool initialized = false;
 
-    private List<CrossOffer> list;
+    private List<CrossOffer> offers;
 
 	void Init ()
     {
@@ -19,20 +19,20 @@ public class CrossOfferDelegate : ScrollViewDelegate
 
         // The list is read once, on the first Count. ObjectAtIndex uses it without calling Init,
         // so Count must be read first.
-        list = CrossOfferManager.Offers;
+        offers = CrossOfferManager.Offers;
 
         initialized = true;
 	}
 
     public override int Count
     {
-        get { Init(); return list.Count; }
+        get { Init(); return offers.Count; }
     }
 
     public override GameObject ObjectAtIndex(int index)
     {
-        CrossOfferView offer = Instantiate(prefab) as CrossOfferView;
-        offer.Init(list[index]);
-        return offer.gameObject;
+        CrossOfferView offerView = Instantiate(prefab) as CrossOfferView;
+        offerView.Init(offers[index]);
+        return offerView.gameObject;
     }
 }

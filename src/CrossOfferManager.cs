@@ -20,8 +20,8 @@ public class CrossOfferManager
 	/// </summary>
 	public static void Init()
 	{
-		string text = "http://srv.elrilin.example/gamelinks/" + "?platform=" + UnityExtensions.platform;
-		Loom.Download(text, null, delegate(Result<string> result)
+		string url = CrossOfferManager.OFFERS_SERVER + "?platform=" + UnityExtensions.platform;
+		Loom.Download(url, null, delegate(Result<string> result)
 		{
 			if (result.HasError)
 			{
@@ -41,14 +41,14 @@ public class CrossOfferManager
 	{
 		get
 		{
-			List<CrossOffer> list = CrossOfferManager.Offers;
-			if (list.Count == 0)
+			List<CrossOffer> offers = CrossOfferManager.Offers;
+			if (offers.Count == 0)
 			{
 				return null;
 			}
 			// The int overload excludes the upper bound, so with 3 offers the index is 0, 1 or 2.
-			int index = UnityEngine.Random.Range(0, list.Count);
-			return list[index];
+			int index = UnityEngine.Random.Range(0, offers.Count);
+			return offers[index];
 		}
 	}
 
@@ -57,28 +57,28 @@ public class CrossOfferManager
 		get
 		{
 			// The built-in list applies only while the key has never been written.
-			string @string = PlayerPrefs.GetString(CrossOfferManager.PREFS_KEY, CrossOfferManager.DefaultText);
-			List<object> list = Json.Deserialize(@string) as List<object>;
-			List<CrossOffer> list2 = new List<CrossOffer>();
+			string stored = PlayerPrefs.GetString(CrossOfferManager.PREFS_KEY, CrossOfferManager.DefaultText);
+			List<object> entries = Json.Deserialize(stored) as List<object>;
+			List<CrossOffer> offers = new List<CrossOffer>();
 			// Stored text that does not parse to a JSON array ends here with an empty list, not
 			// with the built-in one.
-			if (list == null)
+			if (entries == null)
 			{
-				return list2;
+				return offers;
 			}
-			foreach (object current in list)
+			foreach (object entry in entries)
 			{
 				// Each element must be a JSON object; any other element throws
 				// InvalidCastException here.
-				Dictionary<string, object> json = (Dictionary<string, object>)current;
+				Dictionary<string, object> json = (Dictionary<string, object>)entry;
 				CrossOffer crossOffer = new CrossOffer(json);
 				// An exact, case-sensitive name match drops the running game.
 				if (crossOffer.name != Configurator.Instance.CurrentConfiguration.name)
 				{
-					list2.Add(crossOffer);
+					offers.Add(crossOffer);
 				}
 			}
-			return list2;
+			return offers;
 		}
 	}
 

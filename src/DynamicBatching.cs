@@ -120,7 +120,7 @@ public class DynamicBatchingItem
 			var meshRenderer = obj.AddComponent<MeshRenderer>();
 			var resultMesh = new Mesh();
 			//vertices index in batched object, indexed by actual index at combined object vertices
-			var index2 = new Dictionary<int, int>();
+			var newIndexByOldIndex = new Dictionary<int, int>();
 
 			var indices = new List<int>();
 
@@ -139,10 +139,10 @@ public class DynamicBatchingItem
 					int newIndex;
 					// A vertex shared by triangles in one chunk is copied once. A vertex used by
 					// two chunks is copied into both.
-					if (!index2.TryGetValue(oldIndex, out newIndex))
+					if (!newIndexByOldIndex.TryGetValue(oldIndex, out newIndex))
 					{
 						newIndex = n++;
-						index2.Add(oldIndex, newIndex);
+						newIndexByOldIndex.Add(oldIndex, newIndex);
 					}
 					indices.Add(newIndex);
 				}
@@ -161,7 +161,7 @@ public class DynamicBatchingItem
 			// Bind poses belong to the bones, which the bone weights keep their indices to.
 			var bindposes = (attributes & AttributeMask.Bindposes) > 0 ? mesh.bindposes	: null;
 			
-			foreach (var pair in index2)
+			foreach (var pair in newIndexByOldIndex)
 			{
 				if ((attributes & AttributeMask.Positions) > 0)
 				{

@@ -91,12 +91,12 @@ public partial class GUI_CameraStateSwitcher : MonoBehaviour
 		this.cam = Camera.main;
 		// Example: a 1024x768 screen gives 1.33, so the zoom-in FOV becomes 28; 1280x800 gives
 		// 1.6, so 26; wider or square screens get 23. This overrides the inspector value.
-		float num = (float)Screen.width / (float)Screen.height;
-		if (num > 1.3f && num < 1.45f)
+		float aspectRatio = (float)Screen.width / Screen.height;
+		if (aspectRatio > 1.3f && aspectRatio < 1.45f)
 		{
 			this.zoomInFov = 28f;
 		}
-		else if (num >= 1.45f && num < 1.7f)
+		else if (aspectRatio >= 1.45f && aspectRatio < 1.7f)
 		{
 			this.zoomInFov = 26f;
 		}
@@ -124,9 +124,9 @@ public partial class GUI_CameraStateSwitcher : MonoBehaviour
 	{
 		// The pinch direction comes only from the start and end finger distances; fingers ending
 		// farther apart zoom in.
-		float num = Vector2.Distance(this.pinchBegin_1, this.pinchBegin_2);
-		float num2 = Vector2.Distance(fingerPos1, fingerPos2);
-		if (num < num2)
+		float beginDistance = Vector2.Distance(this.pinchBegin_1, this.pinchBegin_2);
+		float endDistance = Vector2.Distance(fingerPos1, fingerPos2);
+		if (beginDistance < endDistance)
 		{
 			this.PinchUp();
 		}

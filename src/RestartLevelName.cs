@@ -4,16 +4,16 @@ public class RestartLevelName : MonoBehaviour
 {
 	private void Start()
 	{
-		LoadLevelOnTBTap component = base.GetComponent<LoadLevelOnTBTap>();
-		if (component != null)
+		LoadLevelOnTBTap tapLoader = base.GetComponent<LoadLevelOnTBTap>();
+		if (tapLoader != null)
 		{
 			// Restart reloads the scene that is running now instead of a fixed name.
-			component.levelName = Application.loadedLevelName;
+			tapLoader.levelName = Application.loadedLevelName;
 		}
-		LoadLevelOnClick component2 = base.GetComponent<LoadLevelOnClick>();
-		if (component2 != null)
+		LoadLevelOnClick clickLoader = base.GetComponent<LoadLevelOnClick>();
+		if (clickLoader != null)
 		{
-			component2.levelName = Application.loadedLevelName;
+			clickLoader.levelName = Application.loadedLevelName;
 		}
 	}
 }

@@ -10,18 +10,18 @@ public class SendMailButton : MonoBehaviour
 		string uID = DataModel.PlayerInfo.UID;
 		string bundleVersion = BundleUtilities.BundleVersion;
 		string email = "support@gamestudio.example";
-		string text = Localization.Get("EmailSubjectKey");
-		string text2 = Localization.Get("EmailBodyKey1");
+		string subject = Localization.Get("EmailSubjectKey");
+		string body = Localization.Get("EmailBodyKey1");
 		// The body template takes four slots in this order: user id, build version, device model
 		// and operating system.
-		text2 = string.Format(text2, new object[] { uID, bundleVersion, deviceModel, operatingSystem });
-		string text3 = Localization.Get("EmailBodyKey2");
-		SendMailButton.SendMail(email, text, text2 + text3);
+		body = string.Format(body, uID, bundleVersion, deviceModel, operatingSystem);
+		string bodyEnd = Localization.Get("EmailBodyKey2");
+		SendMailButton.SendMail(email, subject, body + bodyEnd);
 	}
 
 	public static void SendMail(string email, string subject, string body)
 	{
-		string text = string.Concat(new string[]
+		string url = string.Concat(new string[]
 		{
 			"mailto:",
 			email,
@@ -32,8 +32,8 @@ public class SendMailButton : MonoBehaviour
 		});
 		// EscapeURL turns spaces into "+", which mail apps show as-is; "%20" keeps them as spaces.
 		// A real "+" has already been escaped by then, so it stays.
-		text = text.Replace("+", "%20");
+		url = url.Replace("+", "%20");
 		GameAnalyticsEvents.SendMail();
-		Application.OpenURL(text);
+		Application.OpenURL(url);
 	}
 }

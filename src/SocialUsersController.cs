@@ -21,19 +21,19 @@ public class SocialUsersController
     /// </summary>
     public void LoadUsers(IEnumerable<object> data)
     {
-        List<string> list = new List<string>();
-        foreach (object current in data)
+        List<string> userIds = new List<string>();
+        foreach (object entry in data)
         {
             // An entry that is not a dictionary becomes null here and GetId then throws on it.
-            Dictionary<string, object> userData = current as Dictionary<string, object>;
+            Dictionary<string, object> userData = entry as Dictionary<string, object>;
             string id = GetId(userData);
             if (!string.IsNullOrEmpty(id))
             {
-                list.Add(id);
+                userIds.Add(id);
             }
         }
 
-        Social.LoadUsers(list.ToArray(), OnUsersLoaded);
+        Social.LoadUsers(userIds.ToArray(), OnUsersLoaded);
     }
 
     private void OnUsersLoaded(IEnumerable<IUserProfile> profiles)
@@ -47,8 +47,8 @@ public class SocialUsersController
     {
         // Expects a "profile" dictionary; if it is absent the indexer throws rather than returning
         // null.
-        Dictionary<string, object> dictionary = (data["profile"] as Dictionary<string, object>);
-        return dictionary.ContainsKey("key") ? dictionary["key"].ToString() : null;
+        Dictionary<string, object> profile = (data["profile"] as Dictionary<string, object>);
+        return profile.ContainsKey("key") ? profile["key"].ToString() : null;
     }
 
   
