@@ -28,9 +28,9 @@ public class AccControll : MonoBehaviour
 
 		// Sensitivity is stored in 0..1 and mapped to 0..2, so the default 0.5 gives a factor of 1
 		// and _multiplier equals multiplier.
-		float playerPrefs = PlayerPrefs.GetFloat("control_sensitivity", 0.5f);
-		playerPrefs = GameSystem.mapRange(0.0f, 1.0f, 0.0f, 2.0f, playerPrefs);
-		_multiplier = multiplier * playerPrefs;
+		float sensitivity = PlayerPrefs.GetFloat("control_sensitivity", 0.5f);
+		sensitivity = GameSystem.mapRange(0.0f, 1.0f, 0.0f, 2.0f, sensitivity);
+		_multiplier = multiplier * sensitivity;
 	}
 
 	/// <summary>

@@ -85,10 +85,10 @@ public class BendRoad : MonoBehaviour
             if(crossTimer>5)
             {
                 
-                float key = bender.IncX(-speed / 2 * Time.deltaTime);
+                float bendX = bender.IncX(-speed / 2 * Time.deltaTime);
                 // Within 1 of zero counts as straight again; the next stretch lasts 10 to 29
                 // seconds.
-                if (Mathf.Abs(key) <= 1)
+                if (Mathf.Abs(bendX) <= 1)
                 {
                     inCross = false;
                     crossTimer = 0;

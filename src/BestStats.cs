@@ -19,14 +19,14 @@ public class BestStats : SerializableClass
   {
     // Uses |= so all three fields are compared even after one has changed. Coins take the record
     // from NearMissMoney only. saved is cleared whenever any record rises.
-    bool updateCars = CompareMax(ref distance, race.Distance);
-    updateCars |= CompareMax(ref points, race.PointsWithBonus);
-    updateCars |= CompareMax(ref coins, race.NearMissMoney);
-    if(updateCars)
+    bool isChanged = CompareMax(ref distance, race.Distance);
+    isChanged |= CompareMax(ref points, race.PointsWithBonus);
+    isChanged |= CompareMax(ref coins, race.NearMissMoney);
+    if(isChanged)
     {
       saved = false;
     }
-    return updateCars;
+    return isChanged;
   }
   public bool CompareMax(ref ObscuredFloat oldValue,ObscuredFloat newValue)
   {

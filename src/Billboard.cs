@@ -17,12 +17,12 @@ public class Billboard : MonoBehaviourExt
 		{
 			if (lookAt)
 			{
-				var rY = transform.eulerAngles;
+				var previousAngles = transform.eulerAngles;
 
 				transform.LookAt(cam);
 				// Only yaw follows the camera. The previous pitch and roll are restored, so the
 				// sprite stays upright.
-				transform.eulerAngles = new Vector3(rY.x, transform.eulerAngles.y, rY.z);
+				transform.eulerAngles = new Vector3(previousAngles.x, transform.eulerAngles.y, previousAngles.z);
 			}
 			else transform.rotation = cam.rotation;
 		}

@@ -51,14 +51,14 @@ public class CarBuyableItemView : BuyableItemView
 
         var slotId = (int)item.itemType;
 
-        string temporaryItemId = slots[slotId];
+        string fittedItemId = slots[slotId];
 
-        if (temporaryItemId == item.id)
+        if (fittedItemId == item.id)
         {
             return;
         }
 
-        BuyableItemView view = GarageManager.Instance.GetItem(temporaryItemId);
+        BuyableItemView view = GarageManager.Instance.GetItem(fittedItemId);
         if (view == null)
             return;
 

@@ -132,13 +132,13 @@ public class CarCollide : MonoBehaviour
 			
 			// Base damage is squared angular speed, not impact speed.
 			float strength = rigidbody.angularVelocity.sqrMagnitude;
-			float dot = Vector3.Dot(collision.transform.forward,transform.forward);
-			float dot2 = Vector3.Dot(lastRigidBodyVelocity.normalized,rigidbody.velocity.normalized);
-			float dotCross = Vector3.Dot(transform.forward,collision.contacts[0].normal);
+			float headingDot = Vector3.Dot(collision.transform.forward,transform.forward);
+			float velocityDot = Vector3.Dot(lastRigidBodyVelocity.normalized,rigidbody.velocity.normalized);
+			float normalDot = Vector3.Dot(transform.forward,collision.contacts[0].normal);
 			
 			// Same heading as the other car with the contact normal nearly opposite our forward.
 			// Damage becomes 25 + 5×strength, e.g. 2 gives 35.
-			if(dot > 0.8f && dotCross< -0.85f)
+			if(headingDot > 0.8f && normalDot< -0.85f)
 			{
 				strength = 25 + strength * 5;
 			}
@@ -164,7 +164,7 @@ public class CarCollide : MonoBehaviour
 			}
 			
 			// Impact turned the velocity direction by more than 120°.
-			if(!isTotal && dot2 < -0.5f)
+			if(!isTotal && velocityDot < -0.5f)
 			{
 				isTotal = true;
 				GamePlayManager.instance.GameOver();

@@ -21,13 +21,13 @@ public class CarResources : MonoBehaviour
 	{
 		// The new wheel takes the old one's parent, local transform and layer so it sits exactly
 		// where the old wheel was. Unity delays Destroy until the end of the frame.
-		Transform	transform = Instantiate(prefab) as Transform;
-		transform.parent = oldDisk.parent;
-		transform.localPosition = oldDisk.localPosition;
-		transform.localRotation = oldDisk.localRotation;
-		transform.localScale = oldDisk.localScale;
-		transform.gameObject.layer = oldDisk.gameObject.layer;
+		Transform newDisk = Instantiate(prefab) as Transform;
+		newDisk.parent = oldDisk.parent;
+		newDisk.localPosition = oldDisk.localPosition;
+		newDisk.localRotation = oldDisk.localRotation;
+		newDisk.localScale = oldDisk.localScale;
+		newDisk.gameObject.layer = oldDisk.gameObject.layer;
 		Destroy(oldDisk.gameObject);
-		return transform;
+		return newDisk;
 	}
 }

@@ -38,10 +38,10 @@ public class KeysControll : MonoBehaviour
 			enabled = true;
 		}
 
-		float playerPrefs = PlayerPrefs.GetFloat("control_sensitivity", 0.5f);
+		float sensitivity = PlayerPrefs.GetFloat("control_sensitivity", 0.5f);
 		// Sensitivity 0..1 maps to a strength of 0.2..3.8, so the default 0.5 gives 2.0.
-		playerPrefs = GameSystem.mapRange(0.0f, 1.0f, 0.2f, 3.8f, playerPrefs);
-		strength = playerPrefs;
+		sensitivity = GameSystem.mapRange(0.0f, 1.0f, 0.2f, 3.8f, sensitivity);
+		strength = sensitivity;
 	}
 
     /// <summary>

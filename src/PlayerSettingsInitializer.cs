@@ -9,17 +9,17 @@ public class PlayerSettingsInitializer : MonoBehaviour
 		// Missing keys fall back to control type 2, replay and HD off, and the close-up camera.
 		int control = PlayerPrefs.GetInt("control",2);
 		Constants.Default.controllType = (Constants.ControllType)control;
-		int rr = PlayerPrefs.GetInt("RECORDREPLAY",0);
+		int storedReplay = PlayerPrefs.GetInt("RECORDREPLAY",0);
 		// Any nonzero stored int counts as true.
-		bool replay = rr==0? false:true;
+		bool replay = storedReplay==0? false:true;
 		Constants.Default.RECORDREPLAY = replay;
 
-		int recordHD = PlayerPrefs.GetInt("HDAndroid",0);
-		bool HDAndroid = recordHD==0? false:true;
+		int storedHD = PlayerPrefs.GetInt("HDAndroid",0);
+		bool HDAndroid = storedHD==0? false:true;
 		Constants.Default.HDAndroid = HDAndroid;
 		
-		int gcam = PlayerPrefs.GetInt("GameCameraSettings",(int)Constants.CameraType.CloseUp);
-		Constants.Default.GameCameraSettings = (Constants.CameraType)gcam;
+		int storedCamera = PlayerPrefs.GetInt("GameCameraSettings",(int)Constants.CameraType.CloseUp);
+		Constants.Default.GameCameraSettings = (Constants.CameraType)storedCamera;
 	}
 		
 }

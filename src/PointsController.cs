@@ -25,13 +25,13 @@ public class PointsController : MonoBehaviour
     public void Init()
     {
         bool setCarPos = false;
-        var points = InstancePool.Get<PointsModelsController>();
+        var models = InstancePool.Get<PointsModelsController>();
         for (int i = 0; i < this.points.Count; i++)
         {
             // Points are paged, e.g. offset 10 with 5 views loads models 10 to 14.
             int pointModelToLoad = currentOffset + i;
 
-            var pointModel = points.GetPoint(pointModelToLoad);
+            var pointModel = models.GetPoint(pointModelToLoad);
 
             this.points[i].SetPointInformation(pointModel, setCarPos);
 
@@ -61,8 +61,8 @@ public class PointsController : MonoBehaviour
 
     public bool CanMoveRight()
     {
-        var points = InstancePool.Get<PointsModelsController>();
-        return points.AllPointsPassed(currentOffset, this.points.Count);
+        var models = InstancePool.Get<PointsModelsController>();
+        return models.AllPointsPassed(currentOffset, this.points.Count);
     }
 
     public void MoveRight()

@@ -86,9 +86,9 @@ public class Race
 	  int analyticalTimeOnLane = (int) timeOnLane;
 		timeOnLane+=delta;
 		
-		int secondsOnLine =  (int) timeOnLane - analyticalTimeOnLane;
-		if (secondsOnLine > 0)
-			GameAnalyticsEvents.ReportOncomingLane(secondsOnLine);
+		int secondsOnLane =  (int) timeOnLane - analyticalTimeOnLane;
+		if (secondsOnLane > 0)
+			GameAnalyticsEvents.ReportOncomingLane(secondsOnLane);
 		AddPoints(delta * 15);
 	}
   public ObscuredInt TimeOnLaneMoney { get { return (int) (TimeOnLane * 25); } }

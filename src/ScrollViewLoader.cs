@@ -102,7 +102,7 @@ public class ScrollViewLoader : MonoBehaviour
     /// <summary>
     /// Returns the cell's index in currentItems, or -1 if it is not found.
     /// </summary>
-    int GetObjectByIndex(GameObject go)
+    int GetIndexOfObject(GameObject go)
     {
         for (int i = 0; i < currentItems.Count; i++)
         {
@@ -126,7 +126,7 @@ public class ScrollViewLoader : MonoBehaviour
     /// </summary>
     public void MoveNext(bool forward)
     {
-        int index = GetObjectByIndex(gridRoot.centeredObject);
+        int index = GetIndexOfObject(gridRoot.centeredObject);
         if (index == -1)
             return;
         if (forward)

@@ -12,8 +12,8 @@ public class SetCameraOnClick : MonoBehaviour
         }
     }
     void OnClick() {
-        foreach(UITexture label in others) {
-            HOTween.To(label, 0.5f, new TweenParms().Prop("alpha", 0.5f));
+        foreach(UITexture other in others) {
+            HOTween.To(other, 0.5f, new TweenParms().Prop("alpha", 0.5f));
         }
         HOTween.To(me, 0.5f, new TweenParms().Prop("alpha", 1));
         Constants.Default.GameCameraSettings = type;

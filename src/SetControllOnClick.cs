@@ -16,12 +16,12 @@ public class SetControllOnClick : MonoBehaviour {
     }
 
     void OnClick() {
-        foreach(UITexture label in others) {
+        foreach(UITexture other in others) {
             if(needTween) {
-                HOTween.To(label, 0.5f, new TweenParms().Prop("alpha", 0.5f));
+                HOTween.To(other, 0.5f, new TweenParms().Prop("alpha", 0.5f));
             }
             else {
-                label.alpha = 0.5f;
+                other.alpha = 0.5f;
             }
         }
         if(needTween) {

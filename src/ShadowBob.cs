@@ -15,11 +15,11 @@ public class ShadowBob : MonoBehaviourExt {
 
 	// Update is called once per frame
 	void Update () {
-		// Restoring the local position first makes temp this frame's real height, not last frame's
+		// Restoring the local position first gives this frame's real height, not last frame's
 		// flattened y.
 		transform.localPosition = initialPos;
 		earth = transform.position;
-		float temp = earth.y;
+		float height = earth.y;
 		earth.y = yCoord + offset;
 		transform.position = earth;
 		if(forward){
@@ -28,9 +28,9 @@ public class ShadowBob : MonoBehaviourExt {
 		else{
 			transform.rotation = Quaternion.LookRotation(-Vector3.up, -transform.parent.forward);
 		}
-		if (temp>.1f){
+		if (height>.1f){
 			// Fades with height: at 1.5 units alpha is 0.5.
-			color.a = 1.0f - temp/3.0f;
+			color.a = 1.0f - height/3.0f;
 		}
 		else{
 			color.a = 1.0f;

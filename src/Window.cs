@@ -20,7 +20,7 @@ public class Window : MonoBehaviourExt
     [NonSerialized]
     public System.Object fromObjectSystem;
     
-    public delegate void Action<T1, TBComponent>(T1 sender, TBComponent eventer) where T1 : Window;
+    public delegate void Action<T1, T2>(T1 sender, T2 eventer) where T1 : Window;
 
     public event Action<Window> OnShowStart;
     public event Action<Window> OnHideStart;
@@ -354,12 +354,12 @@ public class Window : MonoBehaviourExt
 
     public void ArrangeButtonsByCircle(Vector2 position, float radius, float angle)
     {
-        var size = Vector2.zero;
+        var buttonPosition = Vector2.zero;
         var count = this.settings.events.Length;
         for (int i = 0; i < count; ++i)
         {
-            size = position + MathX.ArrangeByCircle(i, count, angle, radius, 0f);
-            this.settings.events[i].transform.localPosition = new Vector3(size.x, size.y, 0f);
+            buttonPosition = position + MathX.ArrangeByCircle(i, count, angle, radius, 0f);
+            this.settings.events[i].transform.localPosition = new Vector3(buttonPosition.x, buttonPosition.y, 0f);
         }
         
     }

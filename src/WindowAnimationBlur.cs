@@ -96,14 +96,14 @@ public class WindowAnimationBlur : WindowAnimation
         // at 20.75, so it renders between this window and the one under it.
         this.SetEffect(this.blurComponentFirst, window.camera.depth - Windows.GetDepthStep() / 2f, time, tweener, 0f, 1f);
 
-        var addCount = Windows.GetCountCreatedWithPostEffect();
-        if (addCount > 0)
+        var postEffectCount = Windows.GetCountCreatedWithPostEffect();
+        if (postEffectCount > 0)
         {
-            var secondObj = Windows.GetWindowWithPostEffect(addCount - 1, window);
-            if (secondObj != null)
+            var windowBelow = Windows.GetWindowWithPostEffect(postEffectCount - 1, window);
+            if (windowBelow != null)
             {
 
-                this.SetEffect(this.blurComponentSecond, secondObj.camera.depth - Windows.GetDepthStep() / 2f, time, tweener, 1f, 0f);
+                this.SetEffect(this.blurComponentSecond, windowBelow.camera.depth - Windows.GetDepthStep() / 2f, time, tweener, 1f, 0f);
 
             } else {
                 
@@ -123,14 +123,14 @@ public class WindowAnimationBlur : WindowAnimation
     {
         this.SetEffect(this.blurComponentFirst, window.camera.depth - Windows.GetDepthStep() / 2f, time, tweener, 1f, 0f);
 
-        var addCount = Windows.GetCountCreatedWithPostEffect();
-        if (addCount > 0)
+        var postEffectCount = Windows.GetCountCreatedWithPostEffect();
+        if (postEffectCount > 0)
         {
-            var secondObj = Windows.GetWindowWithPostEffect(addCount - 1, window);
-            if (secondObj != null)
+            var windowBelow = Windows.GetWindowWithPostEffect(postEffectCount - 1, window);
+            if (windowBelow != null)
             {
 
-                this.SetEffect(this.blurComponentSecond, secondObj.camera.depth - Windows.GetDepthStep() / 2f, time, tweener, 0f, 1f);
+                this.SetEffect(this.blurComponentSecond, windowBelow.camera.depth - Windows.GetDepthStep() / 2f, time, tweener, 0f, 1f);
                 
             } else {
                 

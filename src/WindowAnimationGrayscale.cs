@@ -89,14 +89,14 @@ public class WindowAnimationGrayscale : WindowAnimation
         // Same placement as the blur: half a depth step below the window's camera.
         this.SetEffect(this.grayscaleComponentFirst, window.camera.depth - Windows.GetDepthStep() / 2f, time, tweener, 0f, 1f);
 
-        var addCount = Windows.GetCountCreatedWithPostEffect();
-        if (addCount > 0)
+        var postEffectCount = Windows.GetCountCreatedWithPostEffect();
+        if (postEffectCount > 0)
         {
-            var secondObj = Windows.GetWindowWithPostEffect(addCount - 1, window);
-            if (secondObj != null)
+            var windowBelow = Windows.GetWindowWithPostEffect(postEffectCount - 1, window);
+            if (windowBelow != null)
             {
 
-                this.SetEffect(this.grayscaleComponentSecond, secondObj.camera.depth - Windows.GetDepthStep() / 2f, time, tweener, 1f, 0f);
+                this.SetEffect(this.grayscaleComponentSecond, windowBelow.camera.depth - Windows.GetDepthStep() / 2f, time, tweener, 1f, 0f);
 
             } else {
                 
@@ -116,14 +116,14 @@ public class WindowAnimationGrayscale : WindowAnimation
     {
         this.SetEffect(this.grayscaleComponentFirst, window.camera.depth - Windows.GetDepthStep() / 2f, time, tweener, 1f, 0f);
 
-        var addCount = Windows.GetCountCreatedWithPostEffect();
-        if (addCount > 0)
+        var postEffectCount = Windows.GetCountCreatedWithPostEffect();
+        if (postEffectCount > 0)
         {
-            var secondObj = Windows.GetWindowWithPostEffect(addCount - 1, window);
-            if (secondObj != null)
+            var windowBelow = Windows.GetWindowWithPostEffect(postEffectCount - 1, window);
+            if (windowBelow != null)
             {
 
-                this.SetEffect(this.grayscaleComponentSecond, secondObj.camera.depth - Windows.GetDepthStep() / 2f, time, tweener, 0f, 1f);
+                this.SetEffect(this.grayscaleComponentSecond, windowBelow.camera.depth - Windows.GetDepthStep() / 2f, time, tweener, 0f, 1f);
                 
             } else {
                 

@@ -134,8 +134,8 @@ namespace ObreDor
 
                 // The window was already removed from the list when its hide began, so the last
                 // remaining entry is the new top and gets input back.
-                var lastClosedWindow = Windows.windows[count - 1];
-                lastClosedWindow.TurnOnUIEvents();
+                var topWindow = Windows.windows[count - 1];
+                topWindow.TurnOnUIEvents();
             }
         }
 
