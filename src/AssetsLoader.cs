@@ -54,8 +54,7 @@ public class AssetsLoader
 	{
 		// Resources.Load returns null when nothing exists at the path or the asset there is not of
 		// type T; callers receive that null unchanged.
-		var loadRes = Resources.Load<T>(fileName);
-		return loadRes;
+		return Resources.Load<T>(fileName);
 	}
 
 	/// <summary>

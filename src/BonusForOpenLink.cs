@@ -1,5 +1,4 @@
 using UnityEngine;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 public class BonusForOpenLink : MonoBehaviour {
 
@@ -15,7 +14,6 @@ public class BonusForOpenLink : MonoBehaviour {
 
         PlayerPrefs.SetInt(playerPrefsKey, 1);
 
-        PlayerInfo playerInfo = DataModel.PlayerInfo;
-        playerInfo.Gold += (ObscuredInt)bonus;
+        DataModel.PlayerInfo.Gold += bonus;
     }
 }

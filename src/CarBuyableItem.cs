@@ -218,7 +218,7 @@ public class CarBuyableItem : BuyableItem, ICloneable
     /// </summary>
     public object Clone()
     {
-        CarBuyableItem car = new CarBuyableItem
+        return new CarBuyableItem
                                   {
                                       id = id, 
                                       itemBonus = itemBonus,
@@ -230,8 +230,6 @@ public class CarBuyableItem : BuyableItem, ICloneable
                                       price = price,
                                       slots = new List<string>(Slots)
                                   };
-
-        return car;
     }
 
     /// <summary>

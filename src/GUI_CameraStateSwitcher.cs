@@ -82,10 +82,8 @@ public partial class GUI_CameraStateSwitcher : MonoBehaviour
 		this.state = GUI_CameraStateSwitcher.camState.OUT;
 		// Stores each element's visibility at start so it can be restored after zooming.
 		this.showableStates = new List<bool>();
-		Showable[] guiElements = this.GuiElements;
-		for (int i = 0; i < guiElements.Length; i++)
+		foreach (Showable showable in this.GuiElements)
 		{
-			Showable showable = guiElements[i];
 			this.showableStates.Add(showable.showed);
 		}
 		this.cam = Camera.main;

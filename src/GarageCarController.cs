@@ -49,8 +49,7 @@ public class GarageCarController : MonoBehaviour
 
 		DestroyCurrentCar();
 
-		var car = MonoBehaviourExt.Instantiate(prefab);
-		currentCar = car;
+		currentCar = MonoBehaviourExt.Instantiate(prefab);
 		currentCar.SetParent(carsRoot, MonoBehaviourExt.ParentType.NoRotation);
 		// The resources are parented under the car, so destroying the car also destroys them.
 		CarResources = Instantiate(resourcesPrefab) as CarResources;

@@ -14,9 +14,7 @@ public class Inventory : SaveableMonobehaviour {
     Debug.Log(carId);
     var carViewPrefab = AssetsLoader.LoadCar(carId);
     
-    var car = carViewPrefab.CarBuyableItem.Clone() as CarBuyableItem;
-    
-    CurrentCar = car;
+    CurrentCar = carViewPrefab.CarBuyableItem.Clone() as CarBuyableItem;
     boughtCars = new List<CarBuyableItem> {
       CurrentCar
     };

@@ -70,7 +70,6 @@ public class RaceManager : SaveableClass
     
 		GameAnalyticsEvents.ReportFinalDistance((int)CurrentRace.Distance);
 		GameAnalyticsEvents.ReportFinalPoints((int)CurrentRace.PointsWithBonus);
-		float points = CurrentRace.PointsWithBonus;
     
     
 	  // BestResultForMap always returns bestStats[0], so every map shares one record.
@@ -110,8 +109,7 @@ public class RaceManager : SaveableClass
   {
     // The int is cast without a range check. Both overloads return the same scene name for any
     // map.
-    var mapType = (RaceMap) map;
-    return MapForResult(mapType);
+    return MapForResult((RaceMap) map);
   }
 
   public static string MapForResult(RaceMap map)

@@ -101,9 +101,7 @@ public class StaticBatchingItem
 		var result = new List<Mesh>();
 		foreach (var pair in batchItems)
 		{
-			var k = pair.Key;
-			var v = pair.Value;
-			result.AddRange(v.Batch(k));
+			result.AddRange(pair.Value.Batch(pair.Key));
 		}
 		
 		// batchItems is null afterwards, so each item can run Batch only once.
