@@ -69,6 +69,6 @@ public class ButtonHide : MonoBehaviour
 
 	private void GoToScene()
 	{
-		Loading.LoadScene("StartMenu");
+		Loading.LoadScene(Constants.Scenes.MENU);
 	}
 }

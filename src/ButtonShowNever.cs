@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ButtonShowNever : MonoBehaviour
 {
-	public string prefsKey = "loginToGP";
+	public string prefsKey = Constants.Prefs.LOGIN_TO_GP;
 
 	private void OnClick()
 	{

@@ -161,7 +161,7 @@ public class BuyButton : MonoBehaviour
                     default:
                         break;
                 }
-                float volume = PlayerPrefs.GetFloat("sound_volume", 1.0f);
+                float volume = PlayerPrefs.GetFloat(Constants.Prefs.SOUND_VOLUME, 1.0f);
                 // A stored volume of zero skips playback entirely.
                 if (volume > 0)
                     NGUITools.PlaySound(currentClip, volume);

@@ -12,8 +12,8 @@ public class GameSingleton : MonoBehaviour {
 
 	void Awake()
 	{
-		MasterAudio.PlaylistMasterVolume = PlayerPrefs.GetFloat("music_volume", 1f);
-	    NGUITools.soundVolume = MasterAudio.MasterVolumeLevel = PlayerPrefs.GetFloat("sound_volume", 1f);
+		MasterAudio.PlaylistMasterVolume = PlayerPrefs.GetFloat(Constants.Prefs.MUSIC_VOLUME, 1f);
+	    NGUITools.soundVolume = MasterAudio.MasterVolumeLevel = PlayerPrefs.GetFloat(Constants.Prefs.SOUND_VOLUME, 1f);
 
 		CrossOfferManager.Init();
 	}

@@ -183,6 +183,6 @@ public class Inventory : SaveableMonobehaviour {
 
   public override string keyToSave
   {
-    get { return "inventory"; }
+    get { return Constants.Prefs.INVENTORY; }
   }
 }

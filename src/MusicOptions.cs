@@ -23,7 +23,7 @@ public class MusicOptions : MonoBehaviour
 		// The slider clamps the value, so the stored volume stays between 0 and 1.
 		this.musicSlider.value = this.musicSlider.value + val;
 		MasterAudio.PlaylistMasterVolume = this.musicSlider.value;
-		PlayerPrefs.SetFloat("music_volume", this.musicSlider.value);
+		PlayerPrefs.SetFloat(Constants.Prefs.MUSIC_VOLUME, this.musicSlider.value);
 	}
 
 	public void OnClickPlusMusic()
@@ -42,7 +42,7 @@ public class MusicOptions : MonoBehaviour
 		MasterAudio.MasterVolumeLevel = this.soundSlider.value;
 		// Interface sounds follow the same level as game sounds.
 		NGUITools.soundVolume = this.soundSlider.value;
-		PlayerPrefs.SetFloat("sound_volume", this.soundSlider.value);
+		PlayerPrefs.SetFloat(Constants.Prefs.SOUND_VOLUME, this.soundSlider.value);
 	}
 
 	public void OnClickPlusSound()

@@ -30,9 +30,9 @@ public class PersonalizationManager
     get
     {
       Dictionary<string, object> data = new Dictionary<string, object>();
-      data.Add("userName", playerInfo.PlayerName);
-      data.Add("cash", playerInfo.Gold);
-      data.Add("cars", DataModel.Inventory.boughtCars.Count);
+      data.Add(Constants.Parameters.USER_NAME, playerInfo.PlayerName);
+      data.Add(Constants.Parameters.CASH, playerInfo.Gold);
+      data.Add(Constants.Parameters.CARS, DataModel.Inventory.boughtCars.Count);
       return data;
     }
   }

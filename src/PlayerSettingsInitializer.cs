@@ -6,8 +6,8 @@ public class PlayerSettingsInitializer : MonoBehaviour
 
 	void Start ()
 	{			
-		// Missing keys fall back to control type 2, replay and HD off, and the close-up camera.
-		int control = PlayerPrefs.GetInt("control",2);
+		// Missing keys fall back to the wheel, replay and HD off, and the close-up camera.
+		int control = PlayerPrefs.GetInt("control",(int)Constants.ControllType.WHEEL);
 		Constants.Default.controllType = (Constants.ControllType)control;
 		int storedReplay = PlayerPrefs.GetInt("RECORDREPLAY",0);
 		// Any nonzero stored int counts as true.

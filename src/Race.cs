@@ -41,12 +41,12 @@ public class Race
 		  return;
 	  
 	  timeOnSpeed += delta;
-		AddPoints(delta * 25);
+		AddPoints(delta * Constants.Default.TIME_OVER_N_SCORE_MULTIPLIER);
 	}
   /// <summary>
   /// Truncated toward zero: 2.9 s * 15 = 43.5, giving 43 coins.
   /// </summary>
-  public ObscuredInt TimeOnSpeedMoney { get { return (int) (TimeOnSpeed * 15); } }
+  public ObscuredInt TimeOnSpeedMoney { get { return (int) (TimeOnSpeed * Constants.Default.TIME_OVER_N_MULTIPLIER_MONEY); } }
 
 
 	private ObscuredFloat distance;
@@ -63,11 +63,11 @@ public class Race
 	  
 
 	  // Each distance unit adds 15 points. DistanceMoney pays 10 per unit, so 12.34 gives 123.
-	  AddPoints(delta * 15);
+	  AddPoints(delta * Constants.Default.DISTANCE_SCORE_MULTIPLIER);
 
     DistanceChangedEvent.CallCallback(this, delta);
 	}
-  public ObscuredInt DistanceMoney { get { return (int) ((float) Distance * 10); } }
+  public ObscuredInt DistanceMoney { get { return (int) ((float) Distance * Constants.Default.DISTANCE_MULTIPLIER_MONEY); } }
 
 
 
@@ -89,9 +89,9 @@ public class Race
 		int secondsOnLane =  (int) timeOnLane - analyticalTimeOnLane;
 		if (secondsOnLane > 0)
 			GameAnalyticsEvents.ReportOncomingLane(secondsOnLane);
-		AddPoints(delta * 15);
+		AddPoints(delta * Constants.Default.TIME_ON_LANE_SCORE_MULTIPLIER);
 	}
-  public ObscuredInt TimeOnLaneMoney { get { return (int) (TimeOnLane * 25); } }
+  public ObscuredInt TimeOnLaneMoney { get { return (int) (TimeOnLane * Constants.Default.TIME_ON_LANE_MULTIPLIER_MONEY); } }
 
 
 	public ObscuredInt nearMissCombos;
@@ -104,11 +104,11 @@ public class Race
   	nearMissCombos++;
   	GameAnalyticsEvents.ReportNearMiss(1);
 		GameAnalyticsEvents.ReportMaxCombo(comboLevel);
-    ObscuredInt hitMoney = 5;
+    ObscuredInt hitMoney = Constants.Default.NEAR_MISS_MONEY;
     // A combo of 1 pays 5 coins and a combo of 3 pays 5 + 3*2 = 11. The setter then adds 5 points
     // per coin.
     if (comboLevel > 1)
-      hitMoney += comboLevel * 2;
+      hitMoney += comboLevel * Constants.Default.COMBO_MULTIPLIER_MONEY;
     NearMissMoney += hitMoney;
 
 	}
@@ -164,7 +164,7 @@ public class Race
       // The delta is taken before assignment and gives 5 points per coin: 11 coins add 55 points.
       int delta = value-coins;
       coins = value;
-      AddPoints(delta*5);
+      AddPoints(delta*Constants.Default.NEAR_MISS_SCORE_MULTIPLIER);
       NearMissMoneyChangedEvent.CallCallback(this, delta);
     }
   }
@@ -208,7 +208,7 @@ public class Race
 		var health = car.Health * raceCombos.healthBonus;
     StartingHealth = health;
 		Health = health;
-		reviveCount = 3;
+		reviveCount = Constants.Default.REVIVE_COUNT;
 		status = RaceState.Playing;
     
 	}
@@ -271,7 +271,7 @@ public class Race
   /// <summary>
   /// With 3 revives left a revive costs 500, then 1000, then 1500.
   /// </summary>
-  public ObscuredInt ReviveCost { get { return (500*(4-this.reviveCount)); } }
+  public ObscuredInt ReviveCost { get { return (Constants.Default.REVIVE_COST*(4-this.reviveCount)); } }
 
   public ReviveStatus CanRevive(ReviveReason reason)
   {

@@ -97,7 +97,7 @@ public class RaceManager : SaveableClass
 
   public override string keyToSave
   {
-    get { return "raceManager"; }
+    get { return Constants.Prefs.RACE_MANAGER; }
   }
   
   public BestStats BestResultForMap(string map)
@@ -114,6 +114,6 @@ public class RaceManager : SaveableClass
 
   public static string MapForResult(RaceMap map)
   {
-    return "City_DAY";
+    return Constants.Scenes.CITY_DAY;
   }
 }

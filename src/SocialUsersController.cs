@@ -47,8 +47,8 @@ public class SocialUsersController
     {
         // Expects a "profile" dictionary; if it is absent the indexer throws rather than returning
         // null.
-        Dictionary<string, object> profile = (data["profile"] as Dictionary<string, object>);
-        return profile.ContainsKey("key") ? profile["key"].ToString() : null;
+        Dictionary<string, object> profile = (data[Constants.Parameters.PROFILE] as Dictionary<string, object>);
+        return profile.ContainsKey(Constants.Parameters.KEY) ? profile[Constants.Parameters.KEY].ToString() : null;
     }
 
   
